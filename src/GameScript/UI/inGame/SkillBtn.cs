@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SkillBtn : MonoBehaviour 
+{
+	public SKILLTYPE _type;
+}

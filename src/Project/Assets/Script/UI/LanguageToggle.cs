@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class LanguageToggle : MonoBehaviour {
+	public LANGUAGE _language;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class StageCollider : MonoBehaviour {
+
+	public int _StageNum = -1;
+
+}
