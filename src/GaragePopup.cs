@@ -157,7 +157,7 @@ public class GaragePopup : MonoSingleton<GaragePopup>
                 if (MonoSingleton<UserDataManager>.instance._UserInfo._BumperLevel == 10)
                 {
                     block = true;
-                    MonoSingleton<GameDataManager>.instance.SetTextLanguage(_InfoValueText, 104, MonoSingleton<GameDataManager>.instance._BumperSkillData[MonoSingleton<UserDataManager>.instance._UserInfo._BumperLevel]._fvalue);
+                    MonoSingleton<GameDataManager>.instance.SetTextLanguage(_InfoValueText, 104, MonoSingleton<GameDataManager>.instance._BumperSkillData[MonoSingleton<UserDataManager>.instance._UserInfo._BumperLevel]._ivalue);
                 }
                 else
                 {
@@ -183,7 +183,7 @@ public class GaragePopup : MonoSingleton<GaragePopup>
                 if (MonoSingleton<UserDataManager>.instance._UserInfo._LuckyLevel == 10)
                 {
                     block = true;
-                    MonoSingleton<GameDataManager>.instance.SetTextLanguage(_InfoValueText, 104, MonoSingleton<GameDataManager>.instance._LuckySkillData[MonoSingleton<UserDataManager>.instance._UserInfo._LuckyLevel]._fvalue);
+                    MonoSingleton<GameDataManager>.instance.SetTextLanguage(_InfoValueText, 104, MonoSingleton<GameDataManager>.instance._LuckySkillData[MonoSingleton<UserDataManager>.instance._UserInfo._LuckyLevel]._ivalue);
                 }
                 else
                 {

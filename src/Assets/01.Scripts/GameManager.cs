@@ -345,7 +345,7 @@ public partial class GameManager : MonoSingleton<GameManager> {
 					
 					if(temp_Time >= 1f) 
 					{
-						_playtimes = temp_Time;
+						_playtimes += temp_Time;
 						temp_Time = 0f;
 					}
 					
@@ -362,7 +362,7 @@ public partial class GameManager : MonoSingleton<GameManager> {
 					AddLackTimeObj();
 					if(temp_Time >= 1f) 
 					{
-						_playtimes = temp_Time;
+						_playtimes += temp_Time;
 
 						if(!_IsFever && !MonoSingleton<GameInfoManager>.instance._IsNoOilFray) {
 							StageTime -= temp_Time;
@@ -387,7 +387,7 @@ public partial class GameManager : MonoSingleton<GameManager> {
 					AddLackOilObj();
 					if(temp_Time >= 1f) 
 					{
-						_playtimes = temp_Time;
+						_playtimes += temp_Time;
 						
 						temp_Time = 0f;
 					}
@@ -423,7 +423,7 @@ public partial class GameManager : MonoSingleton<GameManager> {
 					AddLackTimeObj();
 					if(temp_Time >= 1f) 
 					{
-						_playtimes = temp_Time;
+						_playtimes += temp_Time;
 
 						if(!_IsFever  && !MonoSingleton<GameInfoManager>.instance._IsNoOilFray) {
 							StageTime -= temp_Time;

@@ -87,7 +87,7 @@ public partial class GameManager : MonoSingleton<GameManager> {
     {
         if (!_IsInvincibility && !IsSlowly)
         {
-            _Carspeed = _InfinityMapInfoList[GeneralIndex].carspeed;
+            _Carspeed = _InfinityMapInfoList[MultiMapIndex].carspeed;
             _PlayerAI.maxspeeed = _Carspeed;
         }
 

@@ -481,7 +481,7 @@ public class UserDataManager : MonoSingleton<UserDataManager>
         if (userinfo._IsClear)
         {
             this._UserInfo._ClearStageCnt++;
-            this._UserInfo._LStageInfo[(int)userinfo._Stage]._IsClear = true;
+            this._UserInfo._LStageInfo[(int)userinfo._Stage - 1]._IsClear = true;
 
             if (userinfo._Stage > this._UserInfo._LastStage)
                 this._UserInfo._LastStage = (int)userinfo._Stage;

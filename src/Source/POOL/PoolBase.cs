@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 public class PoolBase<T> where T : class
 {
-    public delegate T Func(); Func create_fn;
+    public delegate T Func(); Dictionary<string, Func> create_fn = new Dictionary<string, Func>();
     public Dictionary<string, Stack<T>> objects_map = new Dictionary<string, Stack<T>>();
     public Dictionary<string, short> objects_map_count = new Dictionary<string, short>();
 
@@ -10,7 +10,7 @@ public class PoolBase<T> where T : class
 
     public void CreateObjectPool(short count, string name, Func fn)
     {
-        create_fn = fn;
+        create_fn[name] = fn;
         Stack<T> objects = new Stack<T>(count);
         objects_map.Add(name, objects);
         objects_map_count.Add(name, count);
@@ -21,7 +21,7 @@ public class PoolBase<T> where T : class
     {
         for (int i = 0; i < objects_map_count[name]; i++)
         {
-            objects_map[name].Push(create_fn());
+            objects_map[name].Push(create_fn[name]());
         }
     }
 

@@ -41,7 +41,7 @@ public class FailPopup : MonoBehaviour
             _HLine.SetActive(true);
         }
 
-        if (num >= 10)
+        else if (num >= 10)
         {
             _TLine.SetActive(true);
         }

@@ -228,6 +228,7 @@ public class LobbyPage : CPage {
 		{
 			MonoSingleton<MenuPoolManager>.instance.Remove(_LStageRewardUI[i].gameObject, _LStageRewardUI[i].gameObject.name);
 		}
+		_LStageRewardUI.Clear();
 		MonoSingleton<MainMenu>.instance.OnGaragePage();
 	}
 
@@ -238,6 +239,7 @@ public class LobbyPage : CPage {
 		{
 			MonoSingleton<MenuPoolManager>.instance.Remove(_LStageRewardUI[i].gameObject, _LStageRewardUI[i].gameObject.name);
 		}
+		_LStageRewardUI.Clear();
 
 		MonoSingleton<MainMenu>.instance.ChangeMainTitlePage();
 	}

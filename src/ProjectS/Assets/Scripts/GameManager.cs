@@ -496,7 +496,7 @@ public partial class GameManager : MonoSingleton<GameManager>
     public void SetInfinityInfo()
     {
         _InfinityOption.GetComponent<InfinityPopup>().SetMileTxt_PosSetting(string.Format("{0}", infinitytemp.ToString("N1")), infinitytemp);
-        _InfinityOption.GetComponent<InfinityPopup>().SetKeyTxt(string.Format("{0}", 99));
+        _InfinityOption.GetComponent<InfinityPopup>().SetKeyTxt(string.Format("{0}", MonoSingleton<GameInfoManager>.instance._TempUserInfiInfo._KeyValue));
     }
 
     public void GameFail(UserInfoType type)

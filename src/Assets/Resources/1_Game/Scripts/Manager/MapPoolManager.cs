@@ -189,7 +189,7 @@ public class MapPoolManager : MonoSingleton<MapPoolManager>
 	
 	public void CreateGeneralCar()
 	{
-		for (int i = 0; i < _CarGeneralList.Length; i++)
+		foreach (int i in System.Linq.Enumerable.Range(0, _CarGeneralList.Length))
 		{
 			_MapPool.CreateObjectPool(  (short)_CarGaneralNum[i],  _CarGeneralList[i].name,  delegate() {
 				
@@ -211,7 +211,7 @@ public class MapPoolManager : MonoSingleton<MapPoolManager>
 	
 	public void CreateNormalCar()
 	{
-		for (int i = 0; i < _CarNormalList.Length; i++)
+		foreach (int i in System.Linq.Enumerable.Range(0, _CarNormalList.Length))
 		{
 			_MapPool.CreateObjectPool(  (short)_CarNormalNum[i],  _CarNormalList[i].name,  delegate() {
 				
@@ -233,7 +233,7 @@ public class MapPoolManager : MonoSingleton<MapPoolManager>
 
 	public void CreateMultiCar()
 	{
-		for (int i = 0; i < _CarMultiList.Length; i++)
+		foreach (int i in System.Linq.Enumerable.Range(0, _CarMultiList.Length))
 		{
 			_MapPool.CreateObjectPool(  (short)_CarMultiNum[i],  _CarMultiList[i].name,  delegate() {
 				
@@ -255,7 +255,7 @@ public class MapPoolManager : MonoSingleton<MapPoolManager>
 
 	public void CreateAdsCar()
 	{
-		for (int i = 0; i < _CarAdsList.Length; i++)
+		foreach (int i in System.Linq.Enumerable.Range(0, _CarAdsList.Length))
 		{
 			_MapPool.CreateObjectPool(  (short)_CarAdsNum[i],  _CarAdsList[i].name,  delegate() {
 				
@@ -277,7 +277,7 @@ public class MapPoolManager : MonoSingleton<MapPoolManager>
 	
 	public void CreateItem(bool IsStage)
 	{
-		for (int i = 0; i < _ItemList.Length; i++)
+		foreach (int i in System.Linq.Enumerable.Range(0, _ItemList.Length))
 		{
 			if(IsStage == false)
 			{
@@ -322,7 +322,7 @@ public class MapPoolManager : MonoSingleton<MapPoolManager>
 
 	public void CreateObstacleOilBari()
 	{
-		for (int i = 0; i < _ObstacleList.Length; i++)
+		foreach (int i in System.Linq.Enumerable.Range(0, _ObstacleList.Length))
 		{
 			_MapPool.CreateObjectPool(  (short)_ObstacleNum[i],  _ObstacleList[i].name,  delegate() {
 				
@@ -344,7 +344,7 @@ public class MapPoolManager : MonoSingleton<MapPoolManager>
 
 	public void CreateObstacleSpeedB()
 	{
-		for (int i = 0; i < _ObstacleSpeedList.Length; i++)
+		foreach (int i in System.Linq.Enumerable.Range(0, _ObstacleSpeedList.Length))
 		{
 			_MapPool.CreateObjectPool(  (short)_ObstacleSpeedNum[i],  _ObstacleSpeedList[i].name,  delegate() {
 				
@@ -366,7 +366,7 @@ public class MapPoolManager : MonoSingleton<MapPoolManager>
 
 	public void CreateMap()
 	{
-		for (int i = 0; i < _MapList.Length; i++)
+		foreach (int i in System.Linq.Enumerable.Range(0, _MapList.Length))
 		{
 			_MapPool.CreateObjectPool(  (short)_MapNum[i],  _MapList[i].name,  delegate() {
 				
@@ -388,7 +388,7 @@ public class MapPoolManager : MonoSingleton<MapPoolManager>
 	
 	public void CreateMap2()
 	{
-		for (int i = 0; i < _Map2List.Length; i++)
+		foreach (int i in System.Linq.Enumerable.Range(0, _Map2List.Length))
 		{
 			_MapPool.CreateObjectPool(  (short)_Map2Num[i],  _Map2List[i].name,  delegate() {
 				
@@ -410,7 +410,7 @@ public class MapPoolManager : MonoSingleton<MapPoolManager>
 	
 	public void CreateMap3()
 	{
-		for (int i = 0; i < _Map3List.Length; i++)
+		foreach (int i in System.Linq.Enumerable.Range(0, _Map3List.Length))
 		{
 			_MapPool.CreateObjectPool(  (short)_Map3Num[i],  _Map3List[i].name,  delegate() {
 				
@@ -432,7 +432,7 @@ public class MapPoolManager : MonoSingleton<MapPoolManager>
 
 	public void CreateMap4()
 	{
-		for (int i = 0; i < _Map4List.Length; i++)
+		foreach (int i in System.Linq.Enumerable.Range(0, _Map4List.Length))
 		{
 			_MapPool.CreateObjectPool(  (short)_Map4Num[i],  _Map4List[i].name,  delegate() {
 				
@@ -454,7 +454,7 @@ public class MapPoolManager : MonoSingleton<MapPoolManager>
 
 	public void CreateObjPos()
 	{
-		for (int i = 0; i < _ObjPosList.Length; i++)
+		foreach (int i in System.Linq.Enumerable.Range(0, _ObjPosList.Length))
 		{
 			_MapPool.CreateObjectPool(  (short)_ObjPosNum[i],  _ObjPosList[i].name,  delegate() {
 				
@@ -476,7 +476,7 @@ public class MapPoolManager : MonoSingleton<MapPoolManager>
 
 	public void CreateStageHud(bool IsStage)
 	{
-		for (int i = 0; i < _HudStageList.Length; i++)
+		foreach (int i in System.Linq.Enumerable.Range(0, _HudStageList.Length))
 		{
 			if(IsStage == false)
 			{
@@ -522,7 +522,7 @@ public class MapPoolManager : MonoSingleton<MapPoolManager>
 
 	public void CreateGeneralHud()
 	{
-		for (int i = 0; i < _HudGeneralList.Length; i++)
+		foreach (int i in System.Linq.Enumerable.Range(0, _HudGeneralList.Length))
 		{
 			_MapPool.CreateObjectPool(  (short)_HudGeneralNum[i],  _HudGeneralList[i].name,  delegate() {
 				
@@ -544,7 +544,7 @@ public class MapPoolManager : MonoSingleton<MapPoolManager>
 
 	public void CreateStageEffect(bool IsStage)
 	{
-		for (int i = 0; i < _EffectStageList.Length; i++)
+		foreach (int i in System.Linq.Enumerable.Range(0, _EffectStageList.Length))
 		{
 			if(IsStage == false)
 			{
@@ -589,7 +589,7 @@ public class MapPoolManager : MonoSingleton<MapPoolManager>
 
 	public void CreateGeneralEffect()
 	{
-		for (int i = 0; i < _EffectGeneralList.Length; i++)
+		foreach (int i in System.Linq.Enumerable.Range(0, _EffectGeneralList.Length))
 		{
 			_MapPool.CreateObjectPool(  (short)_EffectGaneralNum[i],  _EffectGeneralList[i].name,  delegate() {
 				
@@ -611,7 +611,7 @@ public class MapPoolManager : MonoSingleton<MapPoolManager>
 
 	public void CreateDangerCar()
 	{
-		for (int i = 0; i < _DangerCarList.Length; i++)
+		foreach (int i in System.Linq.Enumerable.Range(0, _DangerCarList.Length))
 		{
 			_MapPool.CreateObjectPool(  (short)_DangerCarNum[i],  _DangerCarList[i].name,  delegate() {
 				
@@ -633,7 +633,7 @@ public class MapPoolManager : MonoSingleton<MapPoolManager>
 
 	public void CreateSign()
 	{
-		for (int i = 0; i < _ProbList.Length; i++)
+		foreach (int i in System.Linq.Enumerable.Range(0, _ProbList.Length))
 		{
 			_MapPool.CreateObjectPool(  (short)_ProbNum[i],  _ProbList[i].name,  delegate() {
 				
@@ -655,7 +655,7 @@ public class MapPoolManager : MonoSingleton<MapPoolManager>
 
 	public void CreateCloud()
 	{
-		for (int i = 0; i < _CloudList.Length; i++)
+		foreach (int i in System.Linq.Enumerable.Range(0, _CloudList.Length))
 		{
 			_MapPool.CreateObjectPool(  (short)_CloudNum[i],  _CloudList[i].name,  delegate() {
 				

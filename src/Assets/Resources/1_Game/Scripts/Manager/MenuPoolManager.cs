@@ -56,7 +56,7 @@ public class MenuPoolManager : MonoSingleton<MenuPoolManager>
 
 	public void CreateGeneralEffect()
 	{
-		for (int i = 0; i < _EffectGeneralList.Length; i++)
+		foreach (int i in System.Linq.Enumerable.Range(0, _EffectGeneralList.Length))
 		{
 			_MapPool.CreateObjectPool(  (short)_EffectGaneralNum[i],  _EffectGeneralList[i].name,  delegate() {
 				
@@ -78,7 +78,7 @@ public class MenuPoolManager : MonoSingleton<MenuPoolManager>
 
 	public void CreateHud()
 	{
-		for (int i = 0; i < _HudList.Length; i++)
+		foreach (int i in System.Linq.Enumerable.Range(0, _HudList.Length))
 		{
 			_MapPool.CreateObjectPool(  (short)_HudNum[i],  _HudList[i].name,  delegate() {
 				

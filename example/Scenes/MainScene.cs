@@ -1,0 +1,9 @@
+// The Main scene as its scene file holds it.
+using UnityEngine;
+
+public static partial class MainScene
+{
+    public static void Build()
+    {
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class CreateObjData
+{
+    public Transform _trans;
+    public int _Mtype;
+}

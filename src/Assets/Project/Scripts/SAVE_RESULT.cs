@@ -1,0 +1,9 @@
+public enum SAVE_RESULT
+{
+    NONE,
+    STAGE_WIN,
+    STAGE_LOSE,
+    MULTI_WIN,
+    MULTI_LOSE,
+    INFINITY_WIN
+}

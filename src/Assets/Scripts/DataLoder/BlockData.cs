@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+
+public class BlockData
+{
+    public int _index;
+    public List<blockweight> _weightList;
+}

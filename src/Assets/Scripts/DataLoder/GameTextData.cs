@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+
+public class GameTextData
+{
+    public int _index;
+    public List<string> _LTexts;
+}

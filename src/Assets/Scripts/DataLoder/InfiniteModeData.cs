@@ -1,0 +1,5 @@
+public class InfiniteModeData
+{
+    public int _index;
+    public int _stagenum;
+}

@@ -1,0 +1,5 @@
+public class StageMapPosData
+{
+    public int _index;
+    public float _progressvalue;
+}

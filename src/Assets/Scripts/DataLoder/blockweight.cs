@@ -1,0 +1,5 @@
+public class blockweight
+{
+    public int _blocknum;
+    public int _weight;
+}

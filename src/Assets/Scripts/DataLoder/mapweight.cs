@@ -1,0 +1,5 @@
+public class mapweight
+{
+    public int _mapnum;
+    public int _weight;
+}

@@ -1,0 +1,5 @@
+public class objectweight
+{
+    public int _objectnum;
+    public int _weight;
+}

@@ -1,0 +1,8 @@
+public enum GameMode
+{
+    NONE,
+    STAGE,
+    INFINITY,
+    MULTIPLAY,
+    AIPLAY
+}

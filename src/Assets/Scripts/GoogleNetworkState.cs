@@ -1,0 +1,5 @@
+public enum GoogleNetworkState
+{
+    NONE,
+    LOAD_INITSUCCESS
+}

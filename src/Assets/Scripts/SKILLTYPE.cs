@@ -1,0 +1,11 @@
+public enum SKILLTYPE
+{
+    NONE,
+    BOOSTER,
+    SLOW,
+    TIME,
+    MAGNET,
+    LUCKY,
+    BUMPER,
+    BOOSTER_SLOW
+}

@@ -1,0 +1,11 @@
+public enum Item
+{
+    BOLT = 0,
+    MUFFLER,
+    NUT,
+    OILCAN,
+    PIPIE,
+    WHEEL,
+    CLOCK,
+    KEY
+}

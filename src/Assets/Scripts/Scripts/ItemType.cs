@@ -1,0 +1,8 @@
+public enum ItemType
+{
+    NONE = 0,
+    COMPONENT,
+    OIL,
+    TIME,
+    KEY
+}

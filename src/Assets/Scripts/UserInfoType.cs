@@ -1,0 +1,17 @@
+public enum UserInfoType
+{
+    STAGE,
+    SCORE,
+    PLAYTIME,
+    ISCLEAR,
+    COMBOCOUNT,
+    MAXCOMBOCOUNT,
+    CRASHCOUNT,
+    DESTORY,
+    FEVERCOUNT,
+    GET_ITEMCOUNT,
+    GET_OILITEMCOUNT,
+    ISDESTROY,
+    ISOIL,
+    ISTIME
+}

@@ -1,0 +1,5 @@
+public class MultiObjectInfo
+{
+    public int ObjType;
+    public int PosIndex;
+}

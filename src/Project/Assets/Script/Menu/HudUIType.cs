@@ -1,0 +1,7 @@
+public enum HudUIType
+{
+    NONSKILL = 0,
+    SKILL,
+    TIME,
+    KEY
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PopupUI : MonoBehaviour
+{
+    public GameObject _BackGround;
+}

@@ -1,0 +1,4 @@
+// Indexes of SoundManager._PrologueClip.
+public enum PROLOGUECLIP
+{
+}

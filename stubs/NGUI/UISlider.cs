@@ -1,0 +1,4 @@
+// Stand-in for NGUI's UISlider: a progress bar with a thumb.
+public class UISlider : UIProgressBar
+{
+}
