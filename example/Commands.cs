@@ -67,7 +67,7 @@ public static class Commands
         {
             if (!go.activeInHierarchy) continue;
             UIButtonClick b = go.GetComponent<UIButtonClick>();
-            if (b == null || b._functionName != method) continue;
+            if (b == null || b._functionName != method || !go.GetComponent<BoxCollider>().enabled) continue;
             string targetName = b._target != null ? b._target.name : b._targetName;
             if (targetName != target) continue;
             if (arg != null && b._param != arg && (b._GameObjectArg == null || b._GameObjectArg.name != arg)) continue;

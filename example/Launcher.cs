@@ -10,6 +10,13 @@ public static class Launcher
     {
         { "Logo", LogoScene.Build },
         { "Main", MainScene.Build },
+        { "Prologue", PrologueScene.Build },
+        { "Tutorial_Mode", TutorialModeScene.Build },
+        { "Loading", LoadingScene.Build },
+        { "NewInGame", NewInGameScene.Build },
+        { "TutorialBasic", TutorialScenes.BuildBasic },
+        { "TutorialSkill", TutorialScenes.BuildSkill },
+        { "TutorialRestore", TutorialScenes.BuildRestore },
     };
     static bool _hooked;
 

@@ -5,7 +5,14 @@ public static partial class Prefabs
 {
     public static void Register()
     {
+        RegisterMenu();
+        RegisterGame();
+        RegisterOnline();
     }
+
+    static partial void RegisterMenu();
+    static partial void RegisterGame();
+    static partial void RegisterOnline();
 
     // A prefab: an asset object with the components its code needs, registered under path.
     public static GameObject Make(string path, params System.Type[] components)

@@ -5,5 +5,8 @@ public static partial class MainScene
 {
     public static void Build()
     {
+        BuildMulti();
     }
+
+    static partial void BuildMulti();
 }
