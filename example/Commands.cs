@@ -122,7 +122,8 @@ public static class Commands
             UILabel label = go.GetComponent<UILabel>();
             if (label != null && label.enabled && !string.IsNullOrEmpty(label.text))
                 sb.AppendLine(PathOf(go.transform) + ": " + label.text.Replace("\n", "\\n"));
-            if (go.name.EndsWith("Page") || go.name.EndsWith("Popup")) open.Add(go.name);
+            string name = go.name.Replace("(Clone)", "");
+            if (name.EndsWith("Page") || name.EndsWith("Popup")) open.Add(go.name);
         }
         sb.AppendLine("[open] " + string.Join(", ", open));
         return sb.ToString();

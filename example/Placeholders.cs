@@ -10,6 +10,7 @@ public static class Placeholders
     static readonly HashSet<string> LeftNone = new HashSet<string>
     {
         "UIButtonClick._target", "UIButtonClick._GameObjectArg",
+        "AI_Enemy._LeftLight", "AI_Enemy._RightLight",
     };
 
     // Fills the objects that a scene builder made (those not in `before`).

@@ -1,5 +1,6 @@
 // Stand-in for NGUI's UITweener: after `delay`, moves a value from `from` to `to` over `duration` seconds of
-// unscaled time along `animationCurve`; a Once tween disables itself at the end.
+// unscaled time along `animationCurve`; a Once tween disables itself at the end and calls its onFinished.
+using System.Collections.Generic;
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
@@ -9,6 +10,7 @@ public abstract class UITweener : MonoBehaviour
     public float delay;
     public float duration = 1f;
     public Style style = Style.Once;
+    public List<EventDelegate> onFinished = new List<EventDelegate>();
     public AnimationCurve animationCurve = new AnimationCurve(new Keyframe(0f, 0f, 1f, 1f), new Keyframe(1f, 1f, 1f, 1f));
 
     bool mStarted;
@@ -53,6 +55,7 @@ public abstract class UITweener : MonoBehaviour
             mFactor = 1f;
             Sample(1f);
             enabled = false;
+            EventDelegate.Execute(onFinished);
         }
         else
         {

@@ -104,11 +104,13 @@ namespace UnityEngine
             return !mb._Destroyed && mb._Enabled && mb._GameObject._LiveActive;
         }
 
+        // Objects made while others are destroyed (a singleton looked up from OnDisable) go too.
         public static void Reset()
         {
-            foreach (GameObject go in _Live.ToArray())
-                if (go._Transform._Parent == null && go)
-                    DestroyNow(go);
+            while (_Live.Exists(go => go._Transform._Parent == null && go))
+                foreach (GameObject go in _Live.ToArray())
+                    if (go._Transform._Parent == null && go)
+                        DestroyNow(go);
             _Live.Clear();
             foreach (GameObject go in _Assets)
                 go._Destroyed = true;

@@ -29,26 +29,29 @@ namespace UnityEngine
 
         public static Quaternion Euler(Vector3 euler) { return Euler(euler.x, euler.y, euler.z); }
 
-        // Each angle in 0..360, as Unity reports them.
+        // Each angle in 0..360, as Unity reports them; worked out in double, so an angle that was set comes back as
+        // that float (the garage's Testrotation waits for exactly the angle it set).
         public Vector3 eulerAngles
         {
             get
             {
-                float sinX = Mathf.Clamp(2f * (w * x - y * z), -1f, 1f);
-                float ex = (float)Math.Asin(sinX);
-                float ey, ez;
-                if (Math.Abs(sinX) < 0.99999f)
+                double qx = x, qy = y, qz = z, qw = w;
+                double sinX = Math.Clamp(2 * (qw * qx - qy * qz), -1, 1);
+                double ex = Math.Asin(sinX);
+                double ey, ez;
+                if (Math.Abs(sinX) < 0.99999)
                 {
-                    ey = (float)Math.Atan2(2f * (x * z + w * y), 1f - 2f * (x * x + y * y));
-                    ez = (float)Math.Atan2(2f * (x * y + w * z), 1f - 2f * (x * x + z * z));
+                    ey = Math.Atan2(2 * (qx * qz + qw * qy), 1 - 2 * (qx * qx + qy * qy));
+                    ez = Math.Atan2(2 * (qx * qy + qw * qz), 1 - 2 * (qx * qx + qz * qz));
                 }
                 else
                 {
-                    ey = (float)Math.Atan2(-2f * (x * z - w * y), 1f - 2f * (y * y + z * z));
-                    ez = 0f;
+                    ey = Math.Atan2(-2 * (qx * qz - qw * qy), 1 - 2 * (qy * qy + qz * qz));
+                    ez = 0;
                 }
-                return new Vector3(Mathf.Repeat(ex * Mathf.Rad2Deg, 360f), Mathf.Repeat(ey * Mathf.Rad2Deg, 360f),
-                    Mathf.Repeat(ez * Mathf.Rad2Deg, 360f));
+                const double deg = 180.0 / Math.PI;
+                return new Vector3(Mathf.Repeat((float)(ex * deg), 360f), Mathf.Repeat((float)(ey * deg), 360f),
+                    Mathf.Repeat((float)(ez * deg), 360f));
             }
             set { this = Euler(value); }
         }

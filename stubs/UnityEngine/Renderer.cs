@@ -15,7 +15,7 @@ namespace UnityEngine
         public Rendering.ShadowCastingMode shadowCastingMode { get; set; } = Rendering.ShadowCastingMode.On;
 
         // As Unity: the first get gives this renderer its own copies, which also become its shared materials
-        // (so an Instantiate afterwards starts from them).
+        // (so an Instantiate afterwards starts from them); a set gives it these materials.
         public Material[] materials
         {
             get
@@ -30,6 +30,11 @@ namespace UnityEngine
                     _SharedMaterials = own;
                 }
                 return own;
+            }
+            set
+            {
+                _Own.Remove(this);
+                _SharedMaterials = value;
             }
         }
 

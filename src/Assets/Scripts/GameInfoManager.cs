@@ -102,9 +102,10 @@ public class GameInfoManager : MonoSingleton<GameInfoManager>
         _RankData.Clear();
     }
 
-    // The items picked up during a fever count once it ends.
+    // The items picked up during a fever count once it ends; time and oil run down again.
     public void CalculateFeverScore(Transform t)
     {
+        _IsNoOilFray = false;
         if (_AccFeverScore <= 0)
             return;
 

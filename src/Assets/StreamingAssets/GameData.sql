@@ -145,7 +145,7 @@ FROM t;
 -- Stage buttons' places along the stage map path (0..1), row N-1 for stage N.
 CREATE TABLE StageMapPos ("index" INTEGER PRIMARY KEY, progress REAL);
 INSERT INTO StageMapPos
-WITH RECURSIVE s(i) AS (SELECT 0 UNION ALL SELECT i + 1 FROM s WHERE i < 99)
+WITH RECURSIVE s(i) AS (SELECT 0 UNION ALL SELECT i + 1 FROM s WHERE i < 100)
 SELECT i, ROUND(i / 99.0, 4) FROM s;
 
 CREATE TABLE StartGameText ("index" INTEGER PRIMARY KEY, texteng TEXT, textkor TEXT);

@@ -359,7 +359,7 @@ public partial class GameManager : MonoSingleton<GameManager>
         {         
             if (PlusCall)
             {
-                if (!MonoSingleton<UserDataManager>.instance._UserInfo._LStageInfo[_StageNum]._IsClear)
+                if (!MonoSingleton<UserDataManager>.instance._UserInfo._LStageInfo[_StageNum - 1]._IsClear)
                 {
                     _KeyMoney *= 2;
                 }
