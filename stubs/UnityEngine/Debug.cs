@@ -1,14 +1,7 @@
-// Stand-in for Unity's Debug: log lines go to standard error.
-using System;
-
+// Stand-in for Unity's Debug: the scripts only name the type (`using Debug = UnityEngine.Debug;`).
 namespace UnityEngine
 {
     public static class Debug
     {
-        public static void Log(object message) { Console.Error.WriteLine(message); }
-
-        public static void LogWarning(object message) { Console.Error.WriteLine("[Warning] " + message); }
-
-        public static void LogError(object message) { Console.Error.WriteLine("[Error] " + message); }
     }
 }

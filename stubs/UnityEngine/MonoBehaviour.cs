@@ -87,16 +87,5 @@ namespace UnityEngine
         {
             Host.StopCoroutines(this, null, methodName);
         }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null && routine._Owner == this)
-                routine.Stop();
-        }
-
-        public void StopAllCoroutines()
-        {
-            Host.StopCoroutines(this, null, null);
-        }
     }
 }

@@ -32,8 +32,6 @@ namespace UnityEngine
 
         public static int GetInt(string key, int defaultValue) { return Data.Ints.TryGetValue(key, out int v) ? v : defaultValue; }
 
-        public static int GetInt(string key) { return GetInt(key, 0); }
-
         public static string GetString(string key, string defaultValue)
         {
             return Data.Strings.TryGetValue(key, out string v) ? v : defaultValue;
@@ -54,12 +52,6 @@ namespace UnityEngine
         {
             Data.Ints.Remove(key);
             Data.Strings[key] = value;
-            Save();
-        }
-
-        public static void DeleteAll()
-        {
-            _Store = new Store();
             Save();
         }
 

@@ -14,6 +14,5 @@ namespace UnityEngine
         public Vector3 origin { get; set; }
         public Vector3 direction { get { return _Direction; } set { _Direction = value.normalized; } }
 
-        public Vector3 GetPoint(float distance) { return origin + _Direction * distance; }
     }
 }

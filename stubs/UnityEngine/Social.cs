@@ -19,12 +19,6 @@ namespace UnityEngine
                 authenticated = true;
                 callback?.Invoke(true);
             }
-
-            public void Authenticate(Action<bool, string> callback)
-            {
-                authenticated = true;
-                callback?.Invoke(true, "");
-            }
         }
 
         private static readonly LocalUser _LocalUser = new LocalUser();

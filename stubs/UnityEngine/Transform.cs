@@ -57,9 +57,7 @@ namespace UnityEngine
             }
         }
 
-        public int childCount { get { return _Children.Count; } }
 
-        public Transform GetChild(int index) { return _Children[index]; }
 
         public Transform Find(string n)
         {

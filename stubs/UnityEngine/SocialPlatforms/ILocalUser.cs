@@ -9,6 +9,5 @@ namespace UnityEngine.SocialPlatforms
 
         void Authenticate(Action<bool> callback);
 
-        void Authenticate(Action<bool, string> callback);
     }
 }
