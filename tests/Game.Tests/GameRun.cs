@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -38,6 +39,44 @@ public sealed class GameRun : IDisposable
     public string Screen()
     {
         return Commands.Screen();
+    }
+
+    // Steers with the buttons toward the nearest part, key or clock ahead, as a player collecting them would, for that
+    // many seconds or until the run is over.
+    public void CollectParts(float seconds)
+    {
+        SteerAt(seconds, () => GameObject.FindGameObjectsWithTag("ITEM"));
+    }
+
+    // Steers with the buttons toward the nearest of the targets ahead, for that many seconds or until the run is over.
+    public void SteerAt(float seconds, Func<IEnumerable<GameObject>> targets)
+    {
+        GameManager gm = MonoSingleton<GameManager>.instance;
+        bool left = false, right = false;
+        for (int step = 0; step < seconds * 10 && !gm._IsGameOver; step++)
+        {
+            float x = gm._PlayerTrans.position.x, z = gm._PlayerTrans.position.z, nearest = float.MaxValue, target = x;
+            foreach (GameObject item in targets())
+            {
+                float ahead = item.transform.position.z - z;
+                if (ahead > 0 && ahead < nearest)
+                {
+                    nearest = ahead;
+                    target = item.transform.position.x;
+                }
+            }
+            left = Steer("LeftBtn", left, target < x - 0.2f);
+            right = Steer("RightBtn", right, target > x + 0.2f);
+            Do("run 0.1");
+        }
+        Steer("LeftBtn", left, false);
+        Steer("RightBtn", right, false);
+    }
+
+    bool Steer(string button, bool held, bool hold)
+    {
+        if (hold != held) Do((hold ? "press " : "release ") + button);
+        return hold;
     }
 
     public void Dispose()

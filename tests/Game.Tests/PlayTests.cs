@@ -16,36 +16,6 @@ public class PlayTests
             "tap TutorialBasicPopup CloseTutorial", "run 3");
     }
 
-    // Steers with the buttons toward the nearest part or key ahead, as a player collecting them would.
-    static void CollectParts(GameRun game, float seconds)
-    {
-        bool left = false, right = false;
-        for (int step = 0; step < seconds * 10 && !GM._IsGameOver; step++)
-        {
-            float x = GM._PlayerTrans.position.x, z = GM._PlayerTrans.position.z, nearest = float.MaxValue, target = x;
-            foreach (GameObject item in GameObject.FindGameObjectsWithTag("ITEM"))
-            {
-                float ahead = item.transform.position.z - z;
-                if (ahead > 0 && ahead < nearest)
-                {
-                    nearest = ahead;
-                    target = item.transform.position.x;
-                }
-            }
-            left = Steer(game, "LeftBtn", left, target < x - 0.2f);
-            right = Steer(game, "RightBtn", right, target > x + 0.2f);
-            game.Do("run 0.1");
-        }
-        Steer(game, "LeftBtn", left, false);
-        Steer(game, "RightBtn", right, false);
-    }
-
-    static bool Steer(GameRun game, string button, bool held, bool hold)
-    {
-        if (hold != held) game.Do((hold ? "press " : "release ") + button);
-        return hold;
-    }
-
     [Fact]
     public void StageOneFromTheMapIsClearedWithItsKeysAndStageTwoOpens()
     {
@@ -60,11 +30,11 @@ public class PlayTests
 
             game.Do("tap GameManager StartStage", "run 1");
             Assert.DoesNotContain("MissionPanel", game.Screen());
-            CollectParts(game, 4);
+            game.CollectParts(4);
             Assert.InRange(GM._CurGoalScore, 10, 190);
             Assert.True(GM._ScoreGauge.fillAmount > 0);
             Assert.DoesNotContain("GearPanel/ScoreLabel: 0 / 200", game.Screen());
-            CollectParts(game, 30);
+            game.CollectParts(30);
             game.Do("run 8");
 
             StageClearedUserInfo run = MonoSingleton<GameInfoManager>.instance._TempUserInfo;
@@ -145,7 +115,7 @@ public class PlayTests
         {
             ToFirstMission(game);
             game.Do("tap GameManager StartStage", "run 1");
-            CollectParts(game, 30);
+            game.CollectParts(30);
             game.Do("run 8", "tap ClearPopup OnNextStageBtn", "run 6");
             string mission = game.Screen();
             Assert.Equal(new[] { "NewInGame" }, Host.Scenes.ToArray());
@@ -153,7 +123,7 @@ public class PlayTests
             Assert.Equal(2, GM._StageNum);
 
             game.Do("tap GameManager StartStage", "run 1");
-            CollectParts(game, 30);
+            game.CollectParts(30);
             game.Do("run 8");
             Assert.Contains("[open] ClearPopup", game.Screen());
             Assert.Equal(2, User._LastStage);
@@ -169,13 +139,13 @@ public class PlayTests
         {
             ToFirstMission(game);
             game.Do("tap GameManager StartStage", "run 1");
-            CollectParts(game, 30);
+            game.CollectParts(30);
             game.Do("run 8");
             Assert.Equal(20, User._KeyMoney);
 
             game.Do("tap ClearPopup OnStageBtn", "run 4", "tap TitlePage StageStart", "run 2", "tap Stage1 StartStage", "run 4",
                 "tap GameManager StartStage", "run 1");
-            CollectParts(game, 30);
+            game.CollectParts(30);
             game.Do("run 8");
             Assert.Contains("ClearPopup/_KeyText: 10", game.Screen());
             Assert.Equal(30, User._KeyMoney);
