@@ -105,6 +105,7 @@ public class PlayTests
             game.Do("tap PausePopup OnResumeBtn", "run 2");
             Assert.DoesNotContain("PausePopup", game.Screen());
             Assert.True(GM.StageTime < time);
+            Assert.False(MonoSingleton<GameInfoManager>.instance._IsPause);
         }
     }
 

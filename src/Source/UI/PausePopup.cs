@@ -13,7 +13,7 @@ public class PausePopup : MonoBehaviour
 
     public void OnResumeBtn()
     {
-        GameManager.instance.PauseResumeBtn();
+        GameManager.instance.TempGameResume();
         gameObject.SetActive(false);
         _parentPopupUI._BackGround.SetActive(false);
     }
