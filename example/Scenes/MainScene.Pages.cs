@@ -63,7 +63,6 @@ public static partial class MainScene
         p.slider = Ui.Add<UISprite>(loading, "Slider");
         Labels(p, loading, "_text", "_LoadingTipTxt");
         p._InfiCar = Ui.Add<SplineWalkerForInfi>(page, "InfiCar");
-        p._InfiCar.spline = Spline(page);
         p._InfiCar._CarList = Cars(p._InfiCar.gameObject, false);
         return page;
     }

@@ -36,6 +36,14 @@ public sealed class GameRun : IDisposable
         return w.ToString();
     }
 
+    // Changes the saved player as the game would, then starts again over it.
+    public void SaveUser(Action<UserInfo> change)
+    {
+        change(MonoSingleton<UserDataManager>.instance._UserInfo);
+        MonoSingleton<LocalDatabase>.instance.SetUserData();
+        Restart();
+    }
+
     public string Screen()
     {
         return Commands.Screen();

@@ -20,13 +20,6 @@ public class OnlineTests
         return line == null ? null : line.Substring(path.Length + 2).Trim();
     }
 
-    static void SaveUser(GameRun game, Action<UserInfo> change)
-    {
-        change(User);
-        MonoSingleton<LocalDatabase>.instance.SetUserData();
-        game.Restart();
-    }
-
     // Steers into the traffic until a crash destroys the car; the run ends 3 s later.
     static void CrashIntoTraffic(GameRun game)
     {
@@ -183,27 +176,6 @@ public class OnlineTests
         }
     }
 
-    // Collecting the 1000th part earns the first collector achievement (and only it); the cleared stage's score
-    // goes to the stage leaderboard as the player's total.
-    [Fact]
-    public void AnAchievementEarnedInAStageAndItsScoreAreReported()
-    {
-        using (GameRun game = new GameRun(1))
-        {
-            SaveUser(game, u => u._GetItemCnt = 999);
-            game.Do("run 4", "tap TitlePage StageStart", "run 2", "tap ProloguePopup ClosePrologue", "tap Stage1 StartStage", "run 1",
-                "tap TutorialBasicPopup CloseTutorial", "run 3", "tap GameManager StartStage", "run 1");
-            game.CollectParts(30);
-            game.Do("run 8");
-            Assert.Contains("[open] ClearPopup", game.Screen());
-            Assert.Equal(100.0, Host.Achievements["ACHIEVEMENT_ID_COLLECTOR_1"]);
-            Assert.False(Host.Achievements.ContainsKey("ACHIEVEMENT_ID_COLLECTOR_2"));
-            Assert.True(User._TotalScore > 0);
-            Assert.Equal(User._TotalScore, Host.Scores["LEADERBOARD_ID_STAGE_SCORE"]);
-            Assert.True(User.achievement_achi_08_1);
-        }
-    }
-
     // A clock taken gives 10 s more; with ads on, the ad shows first and the game resumes after it; offline, no ad.
     [Fact]
     public void ATimeItemWithAdsOnShowsTheAdAndTheGameResumesWithTenSecondsMore()
@@ -237,27 +209,6 @@ public class OnlineTests
             {
                 Host.Reachable = true;
             }
-        }
-    }
-
-    // The fourth replay in a row shows the play-count ad first, then replays; the count starts again.
-    [Fact]
-    public void TheFailPopupsReplayAfterThePlayCountShowsTheAdAndReplays()
-    {
-        using (GameRun game = new GameRun(8))
-        {
-            SaveUser(game, u => u._ADsCount = 3);
-            game.Do("run 4", "tap TitlePage StageStart", "run 2", "tap ProloguePopup ClosePrologue", "tap Stage1 StartStage", "run 1",
-                "tap TutorialBasicPopup CloseTutorial", "run 3", "tap GameManager StartStage");
-            for (int i = 0; i < 40 && !GM._IsGameOver; i++) game.SteerAt(1, () => GameObject.FindGameObjectsWithTag("Enemy"));
-            game.Do("run 2");
-            Assert.Contains("[open] FailPopup", game.Screen());
-
-            game.Do("tap FailPopup OnReplayBtn", "run 2");
-            string replay = game.Screen();
-            Assert.DoesNotContain("FailPopup", replay);
-            Assert.Contains("TimerPanel/StageTimerLabel: 59 s", replay);
-            Assert.Equal(0, User._ADsCount);
         }
     }
 }

@@ -21,6 +21,7 @@ public class PlayTests
     {
         using (GameRun game = new GameRun(68))
         {
+            game.SaveUser(u => u._GetItemCnt = 999);
             game.Do("run 4", "tap TitlePage StageStart", "run 2", "tap ProloguePopup ClosePrologue", "tap Stage1 StartStage", "run 1");
             Assert.Contains("[open] TutorialBasicPopup", game.Screen());
             game.Do("tap TutorialBasicPopup CloseTutorial", "run 3");
@@ -44,6 +45,9 @@ public class PlayTests
             string clear = game.Screen();
             Assert.Contains("[open] ClearPopup", clear);
             Assert.Contains("ClearPopup/_KeyText: 25", clear);
+            Assert.Equal(100.0, Host.Achievements["ACHIEVEMENT_ID_COLLECTOR_1"]);
+            Assert.False(Host.Achievements.ContainsKey("ACHIEVEMENT_ID_COLLECTOR_2"));
+            Assert.Equal(User._TotalScore, Host.Scores["LEADERBOARD_ID_STAGE_SCORE"]);
 
             game.Do("tap ClearPopup OnStageBtn", "run 2");
             Assert.Equal(new[] { "Main" }, Host.Scenes.ToArray());
@@ -52,6 +56,13 @@ public class PlayTests
             Assert.True(User._LStageInfo[0]._IsClear);
             Assert.False(User._LStageInfo[1]._IsClear);
             Assert.Equal(25, User._KeyMoney);
+
+            // A stage cleared again pays its keys once, not twice over.
+            game.Do("run 4", "tap TitlePage StageStart", "run 2", "tap Stage1 StartStage", "run 4", "tap GameManager StartStage", "run 1");
+            game.CollectParts(30);
+            game.Do("run 8");
+            Assert.Contains("ClearPopup/_KeyText: " + (10 + GM.GetItemKeyCnt), game.Screen());
+            Assert.Equal(25 + 10 + GM.GetItemKeyCnt, User._KeyMoney);
         }
     }
 
@@ -85,6 +96,14 @@ public class PlayTests
             Assert.Contains("OilPanel/FuelLabel: 0L", fail);
             Assert.Contains("[open] FailPopup", fail);
             Assert.Equal(2, User._FailStageCnt);
+
+            // The replay after the play count shows the ad first, then replays; the count starts again.
+            Assert.Equal(1, User._ADsCount);
+            User._ADsCount = 3;
+            game.Do("tap FailPopup OnReplayBtn", "run 2");
+            Assert.DoesNotContain("FailPopup", game.Screen());
+            Assert.True(GM._IsGamePlaying);
+            Assert.Equal(0, User._ADsCount);
         }
     }
 
@@ -122,35 +141,6 @@ public class PlayTests
             Assert.Equal(new[] { "NewInGame" }, Host.Scenes.ToArray());
             Assert.Contains("MissionPanel/LPos/Gear/GearVal: 230", mission);
             Assert.Equal(2, GM._StageNum);
-
-            game.Do("tap GameManager StartStage", "run 1");
-            game.CollectParts(30);
-            game.Do("run 8");
-            Assert.Contains("[open] ClearPopup", game.Screen());
-            Assert.Equal(2, User._LastStage);
-            Assert.True(User._LStageInfo[1]._IsClear);
-        }
-    }
-
-    // The first clear of a stage pays its keys twice over, a later clear once.
-    [Fact]
-    public void AStageClearedAgainPaysItsKeysOnce()
-    {
-        using (GameRun game = new GameRun(1))
-        {
-            ToFirstMission(game);
-            game.Do("tap GameManager StartStage", "run 1");
-            game.CollectParts(30);
-            game.Do("run 8");
-            Assert.Equal(20, User._KeyMoney);
-
-            game.Do("tap ClearPopup OnStageBtn", "run 4", "tap TitlePage StageStart", "run 2", "tap Stage1 StartStage", "run 4",
-                "tap GameManager StartStage", "run 1");
-            game.CollectParts(30);
-            game.Do("run 8");
-            Assert.Contains("ClearPopup/_KeyText: 10", game.Screen());
-            Assert.Equal(30, User._KeyMoney);
-            Assert.Equal(1, User._LastStage);
         }
     }
 

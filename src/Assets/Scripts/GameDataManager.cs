@@ -45,14 +45,6 @@ public class GameDataManager : MonoSingleton<GameDataManager>
     protected override void Awake()
     {
         base.Awake();
-
-        // A scene's own copy after the first one was kept: the tables already live in the first.
-        if (MonoSingleton<GameDataManager>.instance != this)
-        {
-            Destroy(gameObject);
-            return;
-        }
-
         DontDestroyOnLoad(gameObject);
         MonoSingleton<TableDataLoder>.instance.DataLoadToAll();
     }

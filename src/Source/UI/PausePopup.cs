@@ -13,7 +13,8 @@ public class PausePopup : MonoBehaviour
 
     public void OnResumeBtn()
     {
-        GameManager.instance.TempGameResume();
+        GameManager.instance.Resume();
+        MonoSingleton<GameInfoManager>.instance._IsPause = false;
         gameObject.SetActive(false);
         _parentPopupUI._BackGround.SetActive(false);
     }
