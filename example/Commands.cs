@@ -93,15 +93,15 @@ public static class Commands
         Host.Frame();
     }
 
-    // A one-finger swipe: a touch begins, moves 300 px up (1) or down (-1) and ends over three frames.
+    // A one-finger swipe: a touch begins, moves 400 px up (1) or down (-1) and ends over three frames.
     static void Swipe(int dir)
     {
         Vector2 start = new Vector2(360, 640);
         Host.Touches(new Touch { phase = TouchPhase.Began, position = start });
         Host.Frame();
-        Host.Touches(new Touch { phase = TouchPhase.Moved, position = start + new Vector2(0, 150 * dir) });
+        Host.Touches(new Touch { phase = TouchPhase.Moved, position = start + new Vector2(0, 200 * dir) });
         Host.Frame();
-        Host.Touches(new Touch { phase = TouchPhase.Ended, position = start + new Vector2(0, 300 * dir) });
+        Host.Touches(new Touch { phase = TouchPhase.Ended, position = start + new Vector2(0, 400 * dir) });
         Host.Frame();
     }
 

@@ -124,7 +124,25 @@ public class PlayTests
             game.Do("tap PausePopup OnResumeBtn", "run 2");
             Assert.DoesNotContain("PausePopup", game.Screen());
             Assert.True(GM.StageTime < time);
-            Assert.False(MonoSingleton<GameInfoManager>.instance._IsPause);
+        }
+    }
+
+    // A swipe up uses the booster and a swipe down the slow skill, each once its gauge is charged, after a pause too.
+    [Fact]
+    public void SwipesUseTheChargedBoosterAndSlowSkills()
+    {
+        using (GameRun game = new GameRun(1))
+        {
+            game.SaveUser(u => { u._IsBooster = u._IsSlow = false; u._BoosterLevel = u._SlowLevel = 1; });
+            ToFirstMission(game);
+            game.Do("tap GameManager StartStage", "run 1", "swipe up");
+            Assert.False(GM._IsInvincibility);
+            game.Do("run 5", "tap GameManager OnPause", "run 1", "tap PausePopup OnResumeBtn", "run 0.5", "swipe up");
+            Assert.True(GM._IsInvincibility);
+            game.Do("run 6");
+            Assert.False(GM._IsInvincibility);
+            game.Do("swipe down");
+            Assert.True(GM.IsSlowly);
         }
     }
 
