@@ -76,6 +76,24 @@ public class MenuTests
         }
     }
 
+    // The back key does what the open page's back button or the stage's pause button does.
+    [Fact]
+    public void TheBackKeyLeavesTheGarageForTheStageMapAndPausesARunningStage()
+    {
+        using (GameRun game = new GameRun())
+        {
+            game.Do("run 3", "tap TitlePage StageStart", "run 1", "tap ProloguePopup ClosePrologue", "tap LobbyPage OnGarage", "run 1");
+            Assert.Contains("MainMenu/Garage/ShopBtn/KeyText: 0", game.Screen());
+            game.Do("key Escape", "run 1");
+            string map = game.Screen();
+            Assert.DoesNotContain("MainMenu/Garage/", map);
+            Assert.Equal("[open] LobbyPage", Open(map));
+
+            game.Do("tap Stage1 StartStage", "run 1", "tap TutorialBasicPopup CloseTutorial", "run 3", "tap GameManager StartStage", "run 1", "key Escape");
+            Assert.Equal("[open] PausePopup", Open(game.Screen()));
+        }
+    }
+
     [Fact]
     public void InfinitePageShowsBestAndTotalMilesAndVSPageShowsThePlayer()
     {

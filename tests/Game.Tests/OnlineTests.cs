@@ -67,15 +67,18 @@ public class OnlineTests
         }
     }
 
-    // A cancelled search finds nobody; a search left running brings in an AI opponent after 5 s, whom the race is
+    // A search backed out of leaves its room; a cancelled search finds nobody; a search left running brings in an AI opponent after 5 s, whom the race is
     // lost to when the car leaves the road.
     [Fact]
     public void TheVSSearchFindsNobodyAndRacesAnAIThatWinsWhenTheCarIsDestroyed()
     {
         using (GameRun game = new GameRun(3))
         {
-            game.Do("run 4", "tap TitlePage MultiStart", "run 1", "tap ProloguePopup ClosePrologue", "tap MultiLobby OnSeachBtn", "run 2",
-                "tap MultiLobby OnSeachBtn", "run 6");
+            game.Do("run 4", "tap TitlePage MultiStart", "run 1", "tap ProloguePopup ClosePrologue", "tap MultiLobby OnSeachBtn", "run 2");
+            Assert.True(PhotonNetwork.inRoom);
+            game.Do("tap MultiLobby OnBackPage");
+            Assert.False(PhotonNetwork.inRoom);
+            game.Do("run 1", "tap TitlePage MultiStart", "run 1", "tap MultiLobby OnSeachBtn", "run 2", "tap MultiLobby OnSeachBtn", "run 6");
             string cancelled = game.Screen();
             Assert.Contains("MainMenu/VSPage/Enemy/EID: -", cancelled);
             Assert.DoesNotContain("Loading/", cancelled);

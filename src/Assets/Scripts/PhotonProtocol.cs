@@ -46,6 +46,7 @@ public class PhotonProtocol : MonoSingleton<PhotonProtocol>
 
     public void LeaveRoom()
     {
+        MonoSingleton<GameInfoManager>.instance._IsOnline = false;
         if (PhotonNetwork.inRoom)
             PhotonNetwork.LeaveRoom();
     }
@@ -88,6 +89,7 @@ public class PhotonProtocol : MonoSingleton<PhotonProtocol>
 
     void OnJoinedRoom()
     {
+        MonoSingleton<GameInfoManager>.instance._IsOnline = true;
         if (PhotonNetwork.room.PlayerCount == 2)
             SendMyUserData();
     }
