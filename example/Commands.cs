@@ -28,12 +28,23 @@ public static class Commands
             case "release":
                 Send(w[1], "OnPress", w[0] == "press", output);
                 break;
+            case "click":
+                Send(w[1], "OnClick", null, output);
+                break;
             case "drag":
                 Send(w[1], "OnDrag", new Vector2(Float(w[2]), Float(w[3])), output);
                 break;
             case "key":
                 Host.KeyDown((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true));
                 Host.Frame();
+                break;
+            case "background":
+            case "foreground":
+                Host.ApplicationPause(w[0] == "background");
+                Host.Frame();
+                break;
+            case "network":
+                Host.Reachable = w[1] == "on";
                 break;
             case "swipe":
                 Swipe(w[1] == "up" ? 1 : -1);

@@ -89,8 +89,12 @@ public static partial class MainScene
         hp._HowToggle = Ui.Add<UIToggle>(howto, "HowToBtn_2");
         hp._ProToggle.onChange = hp.OnChangeToggle;
         hp._HowToggle.onChange = hp.OnChangeToggle;
+        hp._ProToggle.group = hp._HowToggle.group = 1;
         hp._ProloguePopup = Host.Prefab("Prologue");
         hp._TutorialPopup = Host.Prefab("TUtorial_Full");
+        // What they show: the prologue and the how-to, as the Prologue and Tutorial_Mode scenes hold them.
+        Host.Prefab("ProloguePopup").transform.parent = hp._ProloguePopup.transform;
+        Host.Prefab("TutorialModePopup").transform.parent = hp._TutorialPopup.transform;
         Button(howto, "ExitBtn", howto, "ExitPopup");
         menu._HowtoProlPopup = howto;
         return page;

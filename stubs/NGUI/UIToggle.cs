@@ -1,10 +1,17 @@
 // Stand-in for NGUI's UIToggle: an on/off switch that announces each change of value to its onChange handlers.
+// Toggles of one group (not 0) are radio buttons: turning one on turns the others off, and a click on the one that is
+// on changes nothing.
+using System.Collections.Generic;
 using UnityEngine;
 
 public class UIToggle : MonoBehaviour
 {
+    static readonly List<UIToggle> list = new List<UIToggle>();
+
     // The toggle whose change is being announced.
     public static UIToggle current;
+
+    public int group;
 
     // NGUI's onChange list, as the scene wires it.
     public System.Action onChange;
@@ -19,6 +26,10 @@ public class UIToggle : MonoBehaviour
             if (mValue == value)
                 return;
             mValue = value;
+            if (value && group != 0)
+                foreach (UIToggle other in list.ToArray())
+                    if (other != this && other.group == group)
+                        other.value = false;
             if (onChange == null)
                 return;
             UIToggle previous = current;
@@ -28,8 +39,19 @@ public class UIToggle : MonoBehaviour
         }
     }
 
+    void OnEnable()
+    {
+        list.Add(this);
+    }
+
+    void OnDisable()
+    {
+        list.Remove(this);
+    }
+
     void OnClick()
     {
-        value = !value;
+        if (group == 0 || !value)
+            value = !value;
     }
 }

@@ -28,6 +28,15 @@ namespace UnityEngine
             Input._MouseUp = up;
         }
 
+        // The app leaving the screen (true) or coming back (false): OnApplicationPause to every active behaviour.
+        public static void ApplicationPause(bool pause)
+        {
+            foreach (GameObject go in _Live.ToArray())
+                foreach (Component c in go._Components.ToArray())
+                    if (c is MonoBehaviour mb && Running(mb))
+                        Invoke(mb, "OnApplicationPause", pause, true);
+        }
+
         // Called by Frame at the end of every frame.
         internal static void EndFrameInput()
         {

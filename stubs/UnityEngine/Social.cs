@@ -1,6 +1,6 @@
 // Stand-in for Unity's Social (the Google Play Games sign-in service is not rebuilt): sign-in always succeeds as a
 // local player named Host.PlayerName; reports are kept in Host.Achievements/Host.Scores and answered true; the
-// service's screens are a printed line.
+// service's screens print what was reported.
 using System;
 using UnityEngine.SocialPlatforms;
 
@@ -39,8 +39,18 @@ namespace UnityEngine
             callback?.Invoke(true);
         }
 
-        public static void ShowAchievementsUI() { Console.WriteLine("[Social] achievements UI"); }
+        public static void ShowAchievementsUI()
+        {
+            Console.WriteLine("[Social] achievements UI");
+            foreach (var a in Host.Achievements)
+                Console.WriteLine("  " + a.Key + ": " + a.Value + "%");
+        }
 
-        public static void ShowLeaderboardUI() { Console.WriteLine("[Social] leaderboard UI"); }
+        public static void ShowLeaderboardUI()
+        {
+            Console.WriteLine("[Social] leaderboard UI");
+            foreach (var s in Host.Scores)
+                Console.WriteLine("  " + s.Key + ": " + s.Value);
+        }
     }
 }

@@ -76,6 +76,22 @@ public class MenuTests
         }
     }
 
+    // YES in the review popup opens the store; the app coming back from it pays 100 keys once, kept over a restart.
+    [Fact]
+    public void ComingBackFromTheStoreAfterTheReviewPaysItsKeysOnce()
+    {
+        using (GameRun game = new GameRun())
+        {
+            game.SaveUser(u => u._LastStage = 5);
+            game.Do("run 3", "tap TitlePage StageStart", "run 1", "tap ProloguePopup ClosePrologue");
+            Assert.Equal("[open] LobbyPage, ReviewPopup", Open(game.Screen()));
+            game.Do("tap LobbyPage ClickReviewBtnToYes", "background", "foreground", "run 1", "background", "foreground");
+            Assert.Contains("MainMenu/LobbyPage/ShopBtn/KeyText: 100", game.Screen());
+            game.Restart();
+            Assert.Equal(100, User._KeyMoney);
+        }
+    }
+
     // The back key does what the open page's back button or the stage's pause button does.
     [Fact]
     public void TheBackKeyLeavesTheGarageForTheStageMapAndPausesARunningStage()
