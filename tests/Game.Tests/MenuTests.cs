@@ -104,6 +104,9 @@ public class MenuTests
             string map = game.Screen();
             Assert.DoesNotContain("MainMenu/Garage/", map);
             Assert.Equal("[open] LobbyPage", Open(map));
+            game.Do("key Escape", "run 1");
+            Assert.Equal("[open] TitlePage", Open(game.Screen()));
+            game.Do("tap TitlePage StageStart", "run 1");
 
             game.Do("tap Stage1 StartStage", "run 1", "tap TutorialBasicPopup CloseTutorial", "run 3", "tap GameManager StartStage", "run 1", "key Escape");
             Assert.Equal("[open] PausePopup", Open(game.Screen()));

@@ -71,6 +71,26 @@ public class MainMenu : MonoSingleton<MainMenu>
         _prePage = _curPage;
         _curPage = page;
 
+        // The back key follows the page (the garage sets its own state when it opens).
+        switch (page)
+        {
+            case PAGE.P_TITLE:
+                MonoSingleton<AndroidEscape>.instance.CState = CurrentState.NONE;
+                break;
+            case PAGE.P_LOBBY:
+                MonoSingleton<AndroidEscape>.instance.CState = CurrentState.STAGE_PAGE;
+                break;
+            case PAGE.P_INFINITE:
+                MonoSingleton<AndroidEscape>.instance.CState = CurrentState.INFINITY_PAGE;
+                break;
+            case PAGE.P_VS:
+                MonoSingleton<AndroidEscape>.instance.CState = CurrentState.MULTI_PAGE;
+                break;
+            case PAGE.P_OPTION:
+                MonoSingleton<AndroidEscape>.instance.CState = CurrentState.OPTION_PAGE;
+                break;
+        }
+
         CPage cur = curObj.GetComponent<CPage>();
         if (cur != null)
         {
