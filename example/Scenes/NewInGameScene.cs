@@ -39,6 +39,7 @@ public static partial class NewInGameScene
         trail.AddComponent<LineRenderer>();
         ai._ManualTrail = trail.AddComponent<ManualTrail>();
         ai._ManualTrail.trailResolution = 5;
+        ai._ManualTrail.localDirectionToUse = ManualTrail.LocalDirections.ZAxis;
         ai._Shield = Ui.Child(car, "Shield");
         ai._Shield.AddComponent<ParticleSystem>();
         GameObject body = Ui.Child(car, "Body");

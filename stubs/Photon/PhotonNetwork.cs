@@ -1,6 +1,8 @@
 // Stand-in for Photon PUN's PhotonNetwork, the client side of Photon (its game server is not rebuilt): connecting
 // succeeds at once, no open room is ever found so the client makes its own, which no second player joins, and what
-// is raised goes nowhere. Receive (stand-in only) hands the client an event as if the other player had raised it.
+// is raised is kept in the room (Room.Raised) and goes no further. Receive (stand-in only) hands the client an event
+// as if the other player had raised it.
+using System.Collections.Generic;
 using UnityEngine;
 
 public static class PhotonNetwork
@@ -48,6 +50,8 @@ public static class PhotonNetwork
 
     public static bool RaiseEvent(byte eventCode, object eventContent, bool sendReliable, RaiseEventOptions options)
     {
+        if (inRoom)
+            room.Raised.Add(new KeyValuePair<byte, object>(eventCode, eventContent));
         return inRoom;
     }
 

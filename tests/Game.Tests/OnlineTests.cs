@@ -45,6 +45,7 @@ public class OnlineTests
         {
             game.Do("run 4", "tap TitlePage InfinityStart", "run 2", "tap ProloguePopup ClosePrologue", "tap InfinitePage StartInfinity", "run 4");
             Assert.Equal(new[] { "NewInGame" }, Host.Scenes.ToArray());
+            PlayTests.NoSpeedBumpOnASide(GM._InfinityMapInfoList.SelectMany(b => b._createobstacleobjdatalist));
             float early = float.Parse(Label(game.Screen(), "UI Root/InfoPanel/InfinityObj/Miles"));
             game.CollectParts(5);
             Assert.Equal(5, GM.GetItemKeyCnt);
@@ -96,6 +97,7 @@ public class OnlineTests
             game.Do("run 2.5");
             Assert.Equal(new[] { "NewInGame" }, Host.Scenes.ToArray());
             Assert.Equal(GameMode.AIPLAY, MonoSingleton<GameInfoManager>.instance._GameMode);
+            PlayTests.NoSpeedBumpOnASide(GM._InfinityMapInfoList.SelectMany(b => b._createobstacleobjdatalist));
             Assert.Equal(rival, Label(game.Screen(), "UI Root/InfoPanel/EnemyName/EnemyCarName"));
             game.CollectParts(6);
             Assert.True(GM._MySlider.value > 0 && GM._EnemySlider.value > 0);
@@ -116,7 +118,8 @@ public class OnlineTests
     }
 
     // An opponent's data during the search makes the race a Photon one; it starts when the opponent's clock agrees
-    // with this one within 2 s, shows where the opponent is, and is won when the opponent reports its car destroyed.
+    // with this one within 2 s, shows where the opponent is (and keeps it there while no newer message comes), and is won
+    // when the opponent reports its car destroyed.
     [Fact]
     public void APhotonOpponentsMessagesStartMoveAndEndTheRace()
     {
@@ -146,6 +149,8 @@ public class OnlineTests
             Assert.True(GM._IsGamePlaying);
             PhotonNetwork.Receive(PhotonProtocol.MyUpdateEvent, new object[] { 1, 1.25f, 333f });
             Assert.Equal(333f / 999f, GM._EnemySlider.value, 3);
+            game.Do("run 1");
+            Assert.Equal(1.25f, GM.opponentPrefab.transform.position.x, 2);
 
             PhotonNetwork.Receive(PhotonProtocol.GameOverEvent, 1);
             game.Do("run 4");
@@ -156,6 +161,30 @@ public class OnlineTests
             Assert.Equal(600, Host.Scores["LEADERBOARD_ID_MULTI_SCORE"]);
             game.Restart();
             Assert.Equal(new[] { 1, 1, 1, 0, 600, 6 }, new[] { User._TotalPlayCnt, User._WinCnt, User._WinningStreak, User._LoseCnt, User._Score, User._KeyMoney });
+        }
+    }
+
+    // A race won while fever is on (the fever key twice, the opponent silent for 5 s) still tells the opponent, after the
+    // fever's 2 s.
+    [Fact]
+    public void APhotonRaceWonDuringFeverSendsTheGameOverToTheOpponent()
+    {
+        using (GameRun game = new GameRun(1))
+        {
+            game.Do("run 4", "tap TitlePage MultiStart", "run 1", "tap ProloguePopup ClosePrologue", "tap MultiLobby OnSeachBtn", "run 1");
+            PhotonNetwork.Receive(PhotonProtocol.UserDataEvent, Rival);
+            game.Do("run 7");
+            PhotonNetwork.Receive(PhotonProtocol.CurTimeEvent, PhotonNetwork.time - PhotonProtocol.instance.startTime + 1);
+            game.Do("run 4");
+            Room room = PhotonNetwork.room;
+            PhotonNetwork.Receive(PhotonProtocol.MyUpdateEvent, new object[] { 1, 1.25f, 333f });
+            game.Do("key PageUp", "run 3.5", "key PageUp");
+            Assert.True(GM._IsFever);
+            game.Do("run 2");
+            Assert.True(GM._IsGameOver);
+            Assert.DoesNotContain(room.Raised, e => e.Key == PhotonProtocol.GameOverEvent);
+            game.Do("run 2");
+            Assert.Contains(room.Raised, e => e.Key == PhotonProtocol.GameOverEvent && (int)e.Value == 0);
         }
     }
 

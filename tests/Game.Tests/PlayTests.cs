@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -164,6 +165,12 @@ public class PlayTests
 
     // A part placed on the waiting car (nothing else moves before the start) is picked up at once; the next frame
     // ends the touch, so the pool may hand the same part out again.
+    internal static void NoSpeedBumpOnASide(IEnumerable<CreateObstacleObjData> obstacles)
+    {
+        Assert.Contains(obstacles, o => o._type == ObstacleType.SPEEDBUMP);
+        Assert.DoesNotContain(obstacles, o => o._type == ObstacleType.SPEEDBUMP && o._trans.GetComponent<BlockObject>()._IsSide);
+    }
+
     static void PickPart()
     {
         Vector3 car = GM._PlayerTrans.position;
@@ -208,7 +215,8 @@ public class PlayTests
     }
 
     // Stage 6's 30 road blocks come from block group 1 (weight 70) and 2 (weight 30), never from the groups of weight 0;
-    // a block's parts (1..5), clocks (0..2) and keys (0..1) follow its stage's weight rows; a gears-and-time stage has no oil.
+    // a block's parts (1..5), clocks (0..2) and keys (0..1) follow its stage's weight rows; a gears-and-time stage has no oil;
+    // no speed bump stands on a side spot.
     [Fact]
     public void StageBlocksAndTheirItemsArePickedByWeight()
     {
@@ -228,6 +236,7 @@ public class PlayTests
                 Assert.InRange(b._keycnt, 0, 1);
                 Assert.InRange(b._itemcnt - b._timecnt - b._keycnt, 1, 5);
             });
+            NoSpeedBumpOnASide(blocks.SelectMany(b => b._createobstacleobjdatalist));
         }
     }
 }

@@ -554,7 +554,7 @@ public partial class GameManager : MonoSingleton<GameManager> {
 	{
 		float delta = 0f;
 		float tempAI_x = 1.25f;
-		float temp_deltaboosterTime = 10f;
+		float temp_deltaboosterTime = 0f;
 		while (true) {
 			delta = Time.smoothDeltaTime;
 
@@ -937,6 +937,14 @@ public partial class GameManager : MonoSingleton<GameManager> {
 			GameFail(UserInfoType.ISTIME);
 			break;
 		case GameManager.GameOverType.SUCCESS_GAME:
+			if(_IsPhotonWin)
+			{
+				_IsPhotonWin = false;
+			}
+			else if(MonoSingleton<GameInfoManager>.instance._GameMode == GameMode.MULTIPLAY)
+			{
+				PhotonProtocol.instance.SendGameOverForEach(0);
+			}
 			StartCoroutine(ClearDirection());
 			break;	
 		}

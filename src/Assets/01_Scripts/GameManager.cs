@@ -37,6 +37,10 @@ public partial class GameManager : MonoSingleton<GameManager> {
             case PASERTYPE.BLOCK:
                 TempMBI.MapNum = intarr [i];
                 Type = PASERTYPE.OBJECT;
+                if (targetcount == 0) {// no objects: the next byte is the next block's count
+                    Type = PASERTYPE.NONE;
+                    temp_MultiBlockInfoListForSlave.Add (TempMBI);
+                }
                 break;
             case PASERTYPE.OBJECT:
                 if (targetcount == 0 || nowcount == targetcount) {//옵젝트 없음.
@@ -373,7 +377,7 @@ public partial class GameManager : MonoSingleton<GameManager> {
                         if (objtype == 0) {
                             while (true) {
                                 TempX = MonoSingleton<GameDataManager>.instance.Random(1, Obj.Count);
-                                if (!B_Obj._BlockObjecComponenttList[TempX]._IsSide) { break; }
+                                if (!Obj.Exists(o => o._OrderNum == TempX && o._IsSide)) { break; }
                             }
                         }
 
@@ -687,7 +691,7 @@ public partial class GameManager : MonoSingleton<GameManager> {
                         if (objtype == 0) {
                             while (true) {
                                 TempX = UnityEngine.Random.Range(1, Obj.Count);
-                                if (!B_Obj._BlockObjecComponenttList[TempX]._IsSide) { break; }
+                                if (!Obj.Exists(o => o._OrderNum == TempX && o._IsSide)) { break; }
                             }
                         }
 

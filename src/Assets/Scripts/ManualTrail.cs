@@ -78,7 +78,7 @@ public class ManualTrail : MonoBehaviour
 			else
 			{
 				// DEVNOTE: If we is 0 then the distance is 0, 1 then full x offset, 2 is 2*x offset etc etc, and we set the line segments to be that f(x) distance away i.e. the basic trajectory of the trail, prior to lagging, that contains a close approximation of the end position.
-				lineSegmentPositions[i] = transform.position + _Trans.forward * (offset * i);
+				lineSegmentPositions[i] = transform.position + GetDirection() * (offset * i);
 			}
 		}
 	}
@@ -101,7 +101,7 @@ public class ManualTrail : MonoBehaviour
 				lineSegmentPositions[i] = Vector3.SmoothDamp
 				(
 					lineSegmentPositions[i],				
-					lineSegmentPositions[i-1] + _Trans.forward * offset,                  
+					lineSegmentPositions[i-1] + GetDirection() * offset,                  
 					ref lineSegmentVelocities[i],												
 					lagTime
 				);

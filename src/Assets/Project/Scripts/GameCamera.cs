@@ -15,6 +15,7 @@ public class GameCamera : MonoSingleton<GameCamera>{
 	
 	private Vector3 _shakePosition;
 	private Quaternion _shakeRotation;
+	private Quaternion _oriRotation;
 	
 	public float _shake_decay = 0.002f;
 	
@@ -34,6 +35,7 @@ public class GameCamera : MonoSingleton<GameCamera>{
 		base.Awake();
 		
 		_mainCamera = _transform.GetComponent<Camera>();
+		_oriRotation = _transform.rotation;
 		
 		_gameManagerInstance = MonoSingleton<GameManager>.instance;
 	}
@@ -140,10 +142,10 @@ public class GameCamera : MonoSingleton<GameCamera>{
 			_transform.position = newPos - (_transform.forward * _CurDist) + _shakePosition;
 			
 			
-			_transform.rotation = new Quaternion(_transform.rotation.x + _shakeRotation.x,
-			                                     _transform.rotation.y + _shakeRotation.y,
-			                                     _transform.rotation.z + _shakeRotation.z,
-			                                     _transform.rotation.w + _shakeRotation.w);
+			_transform.rotation = new Quaternion(_oriRotation.x + _shakeRotation.x,
+			                                     _oriRotation.y + _shakeRotation.y,
+			                                     _oriRotation.z + _shakeRotation.z,
+			                                     _oriRotation.w + _shakeRotation.w);
 		}
 		
 		

@@ -30,7 +30,7 @@ public class ItemManager : MonoSingleton< ItemManager > {
 		
 		for(int i = 0 ; i < _lItems.Count; ++i)
 		{
-			if(!_lItems[i]._isDrive) return;
+			if(!_lItems[i]._isDrive) continue;
 			
 			
 			if(_gameManagerInstance.IsPlayerDie){

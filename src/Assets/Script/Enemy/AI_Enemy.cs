@@ -102,7 +102,8 @@ public class AI_Enemy : AI_Base
 
 
         _Ai_Enemy = gameObject.GetComponent<AI_Enemy>();
-        _Ai_Player = _PlayerCar.root.GetComponent<AI_Player>();
+        if (_PlayerCar != null)
+            _Ai_Player = _PlayerCar.root.GetComponent<AI_Player>();
 
 
         Transform passive = Trans.Find("Passive");

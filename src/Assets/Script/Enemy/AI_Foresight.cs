@@ -41,7 +41,7 @@ public class AI_Foresight : MonoBehaviour
     {
         if (col.gameObject.CompareTag("ITEM") || col.gameObject.CompareTag("Obstacle"))
         {
-            if (_enemycar._Enemystatetype == EnemyStateType.ITEM || _enemycar._Enemystatetype == EnemyStateType.OBSTACLE)
+            if ((_enemycar._Enemystatetype == EnemyStateType.ITEM || _enemycar._Enemystatetype == EnemyStateType.OBSTACLE) && _enemycar._ObjectTrans == col.transform)
             {
                 _enemycar._Enemystatetype = EnemyStateType.NONE;
                 _Trans.root.gameObject.GetComponent<AI_Enemy>()._ObjectTrans = null;

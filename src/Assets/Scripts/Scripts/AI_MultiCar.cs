@@ -86,14 +86,14 @@ public class AI_MultiCar : MonoBehaviour {
 
 		if ( _IsFirstMove)
 		{
-			_lastKnownVel = new Vector3(posX,0.0f, 0.0f);
+			_lastKnownVel = (new Vector3(posX,0.0f, 0.0f) - _Trans.position) / _timePerUpdate;
 			_startPos = _Trans.position;																//start 의 위치는 ?
 			_destinationPos = new Vector3(posX, 0.0f, 0.0f);												//destination 의 위치
 			_lastUpdateTime = Time.time;
 		}
 		else
 		{
-			_lastKnownVel = new Vector3(posX,0.0f, posZ);
+			_lastKnownVel = (new Vector3(posX,0.0f, posZ) - _Trans.position) / _timePerUpdate;
 			_startPos = _Trans.position;																//start 의 위치는 ?
 			_destinationPos = new Vector3(posX, 0.0f, posZ);												//destination 의 위치
 			_lastUpdateTime = Time.time;

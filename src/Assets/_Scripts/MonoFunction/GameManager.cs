@@ -735,7 +735,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 							while (true) 
 							{
 								_orderNum = Random.Range(1, temps.Count);
-								if(!_BlockObjManager._BlockObjecComponenttList[_orderNum]._IsSide)
+								if(!temps.Exists(t => t._OrderNum == _orderNum && t._IsSide))
 								{
 									break;
 								}
