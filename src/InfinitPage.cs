@@ -140,6 +140,7 @@ public class InfinitePage : CPage
 
             if (_BackGround.alpha >= 1.0f)
             {
+                obj.SetActive(true);
                 MonoSingleton<MainMenu>.instance.EndPage(this.gameObject);
                 break;
             }

@@ -511,14 +511,14 @@ public class Testrotation : MonoBehaviour {
 		int nextLv = curLevel + 1;
 		Vector3 temp_twistpos = _TwistEff.localPosition;
 		do{
-			if( _Trans.localEulerAngles.y == angleY ){
+			if( Mathf.Abs(_Trans.localEulerAngles.y - angleY) < 0.01f ){
 				if(nextLv == 4 || nextLv == 6 || nextLv == 8 || nextLv == 10){
 					yield return new WaitForSeconds( 0.2f );
 				}
 				break;
 			}
 
-			if( -(360-_Trans.localEulerAngles.y) == angleY ){
+			if( Mathf.Abs(-(360-_Trans.localEulerAngles.y) - angleY) < 0.01f ){
 				if(nextLv == 4 || nextLv == 6 || nextLv == 8 || nextLv == 10){
 					yield return new WaitForSeconds( 0.2f );
 				}
@@ -590,14 +590,14 @@ public class Testrotation : MonoBehaviour {
 		int nextLv = curLevel + 1;
 		Vector3 temp_twistpos = _TwistEff.localPosition;
 		do{
-			if( _Trans.localEulerAngles.y == angleY ){
+			if( Mathf.Abs(_Trans.localEulerAngles.y - angleY) < 0.01f ){
 				if(nextLv == 4 || nextLv == 6 || nextLv == 8 || nextLv == 10){
 					yield return new WaitForSeconds( 0.2f );
 				}
 				break;
 			}
 			
-			if( -(360-_Trans.localEulerAngles.y) == angleY ){
+			if( Mathf.Abs(-(360-_Trans.localEulerAngles.y) - angleY) < 0.01f ){
 				if(nextLv == 4 || nextLv == 6 || nextLv == 8 || nextLv == 10){
 					yield return new WaitForSeconds( 0.2f );
 				}

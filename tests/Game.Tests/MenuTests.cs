@@ -37,7 +37,8 @@ public class MenuTests
             Assert.Contains("MainMenu/TitlePage/InfinityBtn/InfinityLabel: INFINITY", title);
             Assert.Equal("[open] TitlePage", Open(title));
 
-            game.Do("tap TitlePage StageStart", "run 1");
+            // A button pressed and let go off it (no click) leaves the buttons working.
+            game.Do("press InfinityBtn", "release InfinityBtn", "tap TitlePage StageStart", "run 1");
             string map = game.Screen();
             Assert.Equal(new[] { "Main", "Prologue" }, Host.Scenes.ToArray());
             Assert.Equal("[open] LobbyPage, ProloguePopup", Open(map));

@@ -34,6 +34,8 @@ public class AdMobManager : MonoSingleton<AdMobManager>
         adUnitId = android_interstitial_id;
 
         // Initialize an InterstitialAd.
+        if (interstitialAd != null)
+            interstitialAd.Destroy();
         interstitialAd = new InterstitialAd(adUnitId);
         AdRequest request = new AdRequest.Builder()
             .AddTestDevice(AdRequest.TestDeviceSimulator)

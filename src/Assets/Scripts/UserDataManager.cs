@@ -270,6 +270,7 @@ public class UserDataManager : MonoSingleton<UserDataManager>
             if (this._UserInfo._LStageInfo[i]._IsClear == false)
             {
                 this._UserInfo._LastStage = i;
+                break;
             }
         }
     }

@@ -50,7 +50,7 @@ public class CoroutineMgr : MonoSingleton<CoroutineMgr>
         switch(runKind)
         {
         case RUN_KIND.REMOVE:
-            if(m_Dic[kind].Count > 1)
+            while(m_Dic[kind].Count > 1)
             {
                 CoroutineInfo info = m_Dic[kind][0];
                 StopCoroutine(info.coroutine);
@@ -70,7 +70,7 @@ public class CoroutineMgr : MonoSingleton<CoroutineMgr>
             }
             else
             {
-                return m_Dic[kind][0];
+                return m_Dic[kind][m_Dic[kind].Count - 1];
             }
         }
 

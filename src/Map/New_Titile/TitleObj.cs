@@ -81,7 +81,8 @@ public class TitleObj : MonoBehaviour
 
 	public void OffStartingAnimation()
 	{
-		StartCoroutine("BlendingShadowAlpha");
+		StopCoroutine("BlendingShadowAlpha");
+		ResetShadowAlpha();
 	}
 
 	IEnumerator BlendingShadowAlpha()

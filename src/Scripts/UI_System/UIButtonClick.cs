@@ -304,7 +304,7 @@ public class UIButtonClick : MonoBehaviour
             }
             else
             {
-                if (false == MonoSingleton<GameInfoManager>.instance._IsBtnClick)
+                if (true == _IsMyBtnPress)
                 {
                     MonoSingleton<GameInfoManager>.instance._IsBtnClick = false;
                 }
@@ -319,7 +319,7 @@ public class UIButtonClick : MonoBehaviour
             switch (_kind)
             {
                 case CLICK_KIND.REALSE:
-                    if (!_isPress)
+                    if (!_isPress && _IsMyBtnPress)
                     {
                         if (null == _target)
                         {

@@ -173,7 +173,7 @@ public class SoundManager : MonoSingleton<SoundManager>
                     {
                         _bs2.Volume -= Time.smoothDeltaTime;
                     }
-                    if (_bs2.Volume < 0.0f)
+                    if (_bs2.Volume <= 0.0f)
                     {
                         ClearbgmStorage(_bs2.ID);
                     }

@@ -187,6 +187,7 @@ public class LobbyPage : CPage {
 			if (_BackGround.alpha >= 1.0f)
 			{
 				// Meun으로 넘어가면 제일 낮은 상태로 만들어준다.
+				obj.SetActive(true);
 				MonoSingleton<MainMenu>.instance.EndPage(gameObject);
 				break;
 			}

@@ -177,6 +177,7 @@ public class MultiLobby : MonoSingleton<MultiLobby>
     {
         MonoSingleton<GameInfoManager>.instance._MultiMapIndex = -1;
         MonoSingleton<GameInfoManager>.instance._MultiMapIndexMine = -1;
+        _IsMultiMatching = false;
 
         StartCoroutine("EnemyPlayerInfoRoll");
         StartCoroutine("OnSoundDrrrr");
@@ -247,6 +248,7 @@ public class MultiLobby : MonoSingleton<MultiLobby>
 
         PhotonProtocol.instance.LeaveRoom();
 
+        _IsCarDone = _IsNameDone = _IsOddsDone = _IsWinsDone = _IsPlaysDone = false;
         ResetEnemyPlayerInfo();
 
         StopCoroutine("ConfirmToJoinedEnemy");

@@ -302,6 +302,7 @@ public class MainTitle : CPage
             _BackGround.alpha += Time.smoothDeltaTime * 7.5f;
             if(_BackGround.alpha >= 1)
             {
+                obj.SetActive(true);
                 _MainPropObj.SetActive(false);
                 _CarObj.SetActive(false);
                 _MainLight.SetActive(false);

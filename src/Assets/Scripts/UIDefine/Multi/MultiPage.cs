@@ -79,6 +79,7 @@ public class MultiPage : CPage
             _BackGround.alpha += Time.smoothDeltaTime * 4f;
             if (_BackGround.alpha >= 1)
             {
+                obj.SetActive(true);
                 MonoSingleton<MainMenu>.instance.EndPage(this.gameObject);
                 break;
             }

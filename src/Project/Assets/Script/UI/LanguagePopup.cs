@@ -118,7 +118,7 @@ public class LanguagePopup : MonoBehaviour {
 	public void CancelBtn()
 	{
 		temp_Sp._isForce = true;
-		switch (MonoSingleton<UILanguageView>.instance._TempLangauge) {
+		switch (MonoSingleton<GameInfoManager>.instance._Language) {
 		case LANGUAGE.DEFULT:
 			temp_Sp._posX = 0;
 			break;
