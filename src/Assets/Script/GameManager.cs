@@ -116,7 +116,7 @@ public partial class GameManager : MonoSingleton<GameManager> {
         {
             _IsGoalLine = true;
             GameObject GoalLineObj = Resources.Load("Prefabs/UI/finish_line") as GameObject;
-            GameObject InstaneGoalLineObj = GameObject.Instantiate(GoalLineObj) as GameObject;
+            GameObject InstaneGoalLineObj = GameObject.Instantiate(GoalLineObj);
             InstaneGoalLineObj.transform.parent = GroundObj.transform;
             InstaneGoalLineObj.transform.localPosition = new Vector3(0,5.2f,1650);
             InstaneGoalLineObj.transform.localScale = new Vector3(33,33,33);
@@ -150,39 +150,39 @@ public partial class GameManager : MonoSingleton<GameManager> {
                 AI_Enemy.PassiveType passive = AI_Enemy.PassiveType.NONE;
                 switch (_InfinityMapInfoList[MultiMapIndex]._createobjdatalist[i]._Mtype)
                 {
-                    case 18: 
+                    case (int)MULTIOBJECTTYPE.DESTROY_AVOIDER: 
                         cartype = CarType.DESTROY;
                         passive = AI_Enemy.PassiveType.AVOIDER;
                         break;
-                    case 17: 
+                    case (int)MULTIOBJECTTYPE.DESTROY_NONE: 
                         cartype = CarType.DESTROY;
                         passive = AI_Enemy.PassiveType.NONE;
                         break;
-                    case 19:
+                    case (int)MULTIOBJECTTYPE.DESTROY_STALKER:
                         cartype = CarType.DESTROY;
                         passive = AI_Enemy.PassiveType.STALKER;
                         break;
-                    case 15: 
+                    case (int)MULTIOBJECTTYPE.SLIP_AVOIDER: 
                         cartype = CarType.SLIP;
                         passive = AI_Enemy.PassiveType.AVOIDER;
                         break;
-                    case 14:
+                    case (int)MULTIOBJECTTYPE.SLIP_NONE:
                         cartype = CarType.SLIP;
                         passive = AI_Enemy.PassiveType.NONE;
                         break;
-                    case 16:
+                    case (int)MULTIOBJECTTYPE.SLIP_STALKER:
                         cartype = CarType.SLIP;
                         passive = AI_Enemy.PassiveType.STALKER;
                         break;
-                    case 12: 
+                    case (int)MULTIOBJECTTYPE.SLOW_AVOIDER: 
                         cartype = CarType.SLOW;
                         passive = AI_Enemy.PassiveType.AVOIDER;
                         break;
-                    case 11:
+                    case (int)MULTIOBJECTTYPE.SLOW_NONE:
                         cartype = CarType.SLOW;
                         passive = AI_Enemy.PassiveType.NONE;
                         break;
-                    case 13:
+                    case (int)MULTIOBJECTTYPE.SLOW_STALKER:
                         cartype = CarType.SLOW;
                         passive = AI_Enemy.PassiveType.STALKER;
                         break;
@@ -204,14 +204,14 @@ public partial class GameManager : MonoSingleton<GameManager> {
             ObstacleType type = ObstacleType.NONE;
             switch (_InfinityMapInfoList[MultiMapIndex]._createobstacleobjdatalist[i]._Mtype)
             {
-                case 0: 
+                case (int)ObstacleType.SPEEDBUMP: 
                     type = ObstacleType.SPEEDBUMP;
                     CreateObstacleItem(InstantPos, type);
                     break;
-                case 1: 
+                case (int)ObstacleType.OIL: 
                     type = ObstacleType.OIL;
                     break;
-                case 2: 
+                case (int)ObstacleType.OBSTACLE: 
                     type = ObstacleType.OBSTACLE;
                     break;
             }
@@ -239,8 +239,7 @@ public partial class GameManager : MonoSingleton<GameManager> {
 
         if (_BackMapTrans == null)
         {
-            Vector3 temp = _VZero;
-            TransMap.position = temp;
+            TransMap.position = _VZero;
         }
         else
         {
@@ -258,7 +257,7 @@ public partial class GameManager : MonoSingleton<GameManager> {
         }
         if (!_IsFever)
         {
-            bool IsCreateAD = false;
+            bool IsCreateDestroyCar = false;
 
             int oilcnt = _GeneralMapInfoList[GeneralIndex]._oilcnt;
             int itemcnt = _GeneralMapInfoList[GeneralIndex]._itemcnt;
@@ -320,7 +319,7 @@ public partial class GameManager : MonoSingleton<GameManager> {
                     while (true)
                     {
                         cartype = SelectRandomEnemyCar(_IsCreateADs);
-                        if (IsCreateAD)
+                        if (IsCreateDestroyCar)
                         {
                             if (cartype != CarType.DESTROY)
                             {
@@ -336,7 +335,7 @@ public partial class GameManager : MonoSingleton<GameManager> {
                     if (CreateCar(cartype, InstantPos))
                     {
                         if (cartype == CarType.DESTROY)
-                            IsCreateAD = true;
+                            IsCreateDestroyCar = true;
                     }
                 }
             }
@@ -758,11 +757,10 @@ public partial class GameManager : MonoSingleton<GameManager> {
 
     CarType SelectRandomEnemyCarInfinity(int total, int index)
     {
-        int random = total;
         CarType Temptype = CarType.NONE;
         int typeweight = 0;
 
-        typeweight = Random.Range(0, random);
+        typeweight = Random.Range(0, total);
 
         for (int i = 0; i < MonoSingleton<GameDataManager>.instance._Cartypedata[index]._probabilityList.Count; i++)
         {
@@ -801,12 +799,11 @@ public partial class GameManager : MonoSingleton<GameManager> {
 
     CarType SelectRandomEnemyCar(bool iscreateads)
     {
-        int totalweight = _EnemyCatTypeTotal;
         CarType Temptype = CarType.NONE;
         int plustweight = 0;
         if(iscreateads)
         {
-            plustweight = Random.Range(0, totalweight);
+            plustweight = Random.Range(0, _EnemyCatTypeTotal);
 
             for (int i = 0; i < MonoSingleton<GameDataManager>.instance._Cartypedata[_CartypeIndex]._probabilityList.Count; i++)
             {
@@ -835,7 +832,7 @@ public partial class GameManager : MonoSingleton<GameManager> {
         }
         else
         {
-            plustweight = Random.Range(0, totalweight);
+            plustweight = Random.Range(0, _EnemyCatTypeTotal);
             for (int i = 0; i < MonoSingleton<GameDataManager>.instance._Cartypedata[_CartypeIndex]._probabilityList.Count; i++)
             {
                 plustweight -= MonoSingleton<GameDataManager>.instance._Cartypedata[_CartypeIndex]._probabilityList[i];
@@ -867,7 +864,7 @@ public partial class GameManager : MonoSingleton<GameManager> {
 
     public void SetWarnningSND()
     {
-        if(_Stagetype == 1 || _Stagetype == 3)
+        if((StageType)_Stagetype == StageType.S_ || (StageType)_Stagetype == StageType.S_O)
         {
             _WarnSndType = TIMELECKSOUND.NONE;
         }

@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 public class ClearPopup : MonoBehaviour
 {
     public UILabel _MileText;
-    public UnityEngine.Transform _MainKeyObj;
+    public Transform _MainKeyObj;
     public UILabel _KeyText;
     public UILabel _AdsBtnTxt; //ADS를 이용한 키 획득량 증가.
     public GameObject _OLine;
@@ -324,8 +324,7 @@ public class ClearPopup : MonoBehaviour
     {
         float temp_keycnt = _AddKey;
         float temp_Maxkey = temp_keycnt * 2;
-        float temp_maxNum = 0f;
-        temp_maxNum = _AddKey * 0.017f;
+        float temp_keystep = _AddKey * 0.017f;
 
         StartCoroutine(OnKeyEffect());
 
@@ -346,7 +345,7 @@ public class ClearPopup : MonoBehaviour
                 _AddKey = -1;
                 break;
             }
-            temp_keycnt += temp_maxNum; //Key
+            temp_keycnt += temp_keystep; //Key
             sb.Length = 0;
             temp_CName = sb.AppendFormat("{0}", (int)temp_keycnt).ToString();
             _KeyText.text = temp_CName;
@@ -423,8 +422,7 @@ public class ClearPopup : MonoBehaviour
     IEnumerator OnKeyCountAnimation(int keycnt)
     {
         float temp_keycnt = 0;
-        float temp_maxNum = 0f;
-        temp_maxNum = keycnt * 0.017f;
+        float temp_keystep = keycnt * 0.017f;
 
         StartCoroutine(OnKeyEffect());
 
@@ -439,7 +437,7 @@ public class ClearPopup : MonoBehaviour
                 _KeyText.text = temp_CName;
                 break;
             }
-            temp_keycnt += temp_maxNum; //Key
+            temp_keycnt += temp_keystep; //Key
             sb.Length = 0;
             temp_CName = sb.AppendFormat("{0}", (int)temp_keycnt).ToString();
             _KeyText.text = temp_CName;

@@ -9,7 +9,7 @@ public class FailPopup : MonoBehaviour
     public GameObject _OLine;
     public GameObject _TLine;
     public GameObject _HLine;
-    public UnityEngine.Transform _MainKeyObj;
+    public Transform _MainKeyObj;
     // 클리어 하는 스테이지 마일리지를 보여 줍니다.
 
     public UILabel _KeyText;
@@ -133,8 +133,7 @@ public class FailPopup : MonoBehaviour
     {
         float temp_keycnt = _AddKey;
         float temp_Maxkey = temp_keycnt * 2;
-        float temp_maxNum = 0f;
-        temp_maxNum = _AddKey * 0.017f;
+        float temp_keystep = _AddKey * 0.017f;
 
         StartCoroutine(OnKeyEffect());
 
@@ -154,7 +153,7 @@ public class FailPopup : MonoBehaviour
                 _AddKey = -1;
                 break;
             }
-            temp_keycnt += temp_maxNum; //Key
+            temp_keycnt += temp_keystep; //Key
             sb.Length = 0;
             temp_CName = sb.AppendFormat("{0}", (int)temp_keycnt).ToString();
             _KeyText.text = temp_CName;
@@ -231,8 +230,7 @@ public class FailPopup : MonoBehaviour
     IEnumerator OnKeyCountAnimation(int keycnt)
     {
         float temp_keycnt = 0;
-        float temp_maxNum = 0f;
-        temp_maxNum = keycnt * 0.017f;
+        float temp_keystep = keycnt * 0.017f;
 
         StartCoroutine(OnKeyEffect());
 
@@ -247,7 +245,7 @@ public class FailPopup : MonoBehaviour
                 _KeyText.text = temp_CName;
                 break;
             }
-            temp_keycnt += temp_maxNum; //Key
+            temp_keycnt += temp_keystep; //Key
             sb.Length = 0;
             temp_CName = sb.AppendFormat("{0}", (int)temp_keycnt).ToString();
             _KeyText.text = temp_CName;

@@ -37,7 +37,7 @@ public class AI_Enemy : AI_Base
     protected float temp_deltaTime;
     public Vector3 temp_direction;
 
-    int _IsNan = -1;
+    int _PsyDirection = -1;
 
     YieldInstruction _wait_005 = new WaitForSeconds(0.05f);
 
@@ -317,11 +317,11 @@ public class AI_Enemy : AI_Base
                             break;
                         case PassiveType.PSY:
                             {
-                                if (_IsNan == 1)
+                                if (_PsyDirection == 1)
                                 {
                                     Trans.Translate(_VLeft * currentSpeed * temp_offset * temp_deltaTime);
                                 }
-                                else if (_IsNan == 2)
+                                else if (_PsyDirection == 2)
                                 {
                                     Trans.Translate(_VRight * currentSpeed * temp_offset * temp_deltaTime);
                                 }
@@ -440,11 +440,11 @@ public class AI_Enemy : AI_Base
                     break;
                 case PassiveType.PSY:
                     {
-                        if (_IsNan == 1)
+                        if (_PsyDirection == 1)
                         {
                             Trans.Translate(_VLeft * currentSpeed * 0.65f * temp_deltaTime);
                         }
-                        else if(_IsNan == 2)
+                        else if(_PsyDirection == 2)
                         {
                             Trans.Translate(_VRight * currentSpeed * 0.65f * temp_deltaTime);
                         }
@@ -588,12 +588,12 @@ public class AI_Enemy : AI_Base
     {
         if(type == PassiveType.PSY)
         {
-            _IsNan = UnityEngine.Random.Range(1, 3);
+            _PsyDirection = UnityEngine.Random.Range(1, 3);
             _PType = type;
         }
         else
         {
-            _IsNan = -1;
+            _PsyDirection = -1;
             _PType = type;
         }
     }

@@ -109,8 +109,7 @@ public class MultiLobby : MonoSingleton<MultiLobby>
             _ID.text = "GUEST";
         }
 
-        int temp_StreakCount = MonoSingleton<UserDataManager>.instance._UserInfo._WinningStreak;
-        if (temp_StreakCount == 0)
+        if (MonoSingleton<UserDataManager>.instance._UserInfo._WinningStreak == 0)
         {
             _StrakTex.spriteName = "icon_lose";
             _TotalPlayCnt.text = string.Format("{0}", MonoSingleton<UserDataManager>.instance._UserInfo._LosingStreak.ToString());
@@ -289,10 +288,10 @@ public class MultiLobby : MonoSingleton<MultiLobby>
 
     IEnumerator ReadyToStartVS()
     {
-        bool _IsTemp = false;
+        bool _IsStarted = false;
         while (true)
         {
-            if(_IsTemp)
+            if(_IsStarted)
             {
                 break;
             }
@@ -344,8 +343,7 @@ public class MultiLobby : MonoSingleton<MultiLobby>
                         MonoSingleton<SoundManager>.instance.PlayEFMForAndroid(COMMONEFFCLIP.EFF_MULTIFINDDONE);
 
                         yield return new WaitForSeconds(0.5f);
-                        int temp_Cnt = _Enemywinstreak;
-                        if (temp_Cnt == 0)
+                        if (_Enemywinstreak == 0)
                         {
                             _EStrakTex.spriteName = "icon_lose";
                             _ETotalPlayCnt.text = string.Format("{0}", _Enemylosestreak.ToString());
@@ -363,7 +361,7 @@ public class MultiLobby : MonoSingleton<MultiLobby>
                         yield return new WaitForSeconds(0.5f);
                         MonoSingleton<SoundManager>.instance.PlayEFMForAndroid(COMMONEFFCLIP.EFF_STARTCAR);
                         OnStartMulti();
-                        _IsTemp = true;
+                        _IsStarted = true;
                         break;
                     }
                     yield return null;

@@ -7,7 +7,6 @@ public class MapController : MonoBehaviour
     public GameObject _FeverPos;
 
     public bool _IsFever;
-    private GameManager _instance;
     private Vector3 _back = Vector3.back;
 
     private FeverPos _ferverPos;
@@ -23,7 +22,6 @@ public class MapController : MonoBehaviour
     void Start()
     {
         Trans = transform;
-        _instance = MonoSingleton<GameManager>.instance;
         if (null != _FeverPos)
         {
             _ferverPos = _FeverPos.GetComponent<FeverPos>();
@@ -35,9 +33,9 @@ public class MapController : MonoBehaviour
 
     void LateUpdate()
     {
-        if (_instance._IsGamePlaying == false) return;
+        if (_gameManagerInstance._IsGamePlaying == false) return;
 
-        Trans.Translate(_back * _instance.PlayerCurspeed * Time.deltaTime, Space.World);
+        Trans.Translate(_back * _gameManagerInstance.PlayerCurspeed * Time.deltaTime, Space.World);
 
         if(Trans.position.z <= _gameManagerInstance._PlayerTrans.position.z - 40f )
         {
@@ -57,7 +55,7 @@ public class MapController : MonoBehaviour
                 }
             }
 
-            _instance._ExistentMapCnt--;
+            _gameManagerInstance._ExistentMapCnt--;
             count = _ferverPos._ItemList.Count;
             for (int i = 0; i < count; i++)
             {

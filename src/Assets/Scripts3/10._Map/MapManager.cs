@@ -33,8 +33,7 @@ public class MapManager : MonoSingleton<MapManager>
             mw = new int[2];
         string[] sp;
 
-        string temp_str = string.Format("map{0}weight", j.ToString());
-        string weight = System.Convert.ToString(md[i][temp_str]);
+        string weight = System.Convert.ToString(md[i][string.Format("map{0}weight", j.ToString())]);
 
         for (int n = 0; n < 2; n++)
         {

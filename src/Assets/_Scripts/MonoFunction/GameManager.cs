@@ -51,13 +51,13 @@ public partial class GameManager : MonoSingleton<GameManager>
 			
 			for(int i = 0 ; i < Items.Length; i++)
 			{
-				if(Items[i].gameObject.name == "Item_Clock")
+				if(Items[i].name == "Item_Clock")
 				{
 					Items[i].GetComponent<AI_Item>().TakeItem();
 				}
 				else
 				{
-					MapPoolManager.instance.Remove(Items[i].gameObject, Items[i].gameObject.name);
+					MapPoolManager.instance.Remove(Items[i], Items[i].name);
 				}
 			}
 
@@ -381,11 +381,11 @@ public partial class GameManager : MonoSingleton<GameManager>
 
 			_playerskillUI.SetInvincibilityUI(CurInvincibility, MaxInvincibilityVal);
 
-			InfinityMapInfoData minddata = new InfinityMapInfoData();
-			minddata.cartypeIndex = _CartypeIndex;
-			minddata.carpassive = _carpassive;
-			minddata.cartypeTotal = _EnemyCatTypeTotal;
-			minddata.carspeed = _Carspeed;
+			InfinityMapInfoData tempInfinityMapInfoData = new InfinityMapInfoData();
+			tempInfinityMapInfoData.cartypeIndex = _CartypeIndex;
+			tempInfinityMapInfoData.carpassive = _carpassive;
+			tempInfinityMapInfoData.cartypeTotal = _EnemyCatTypeTotal;
+			tempInfinityMapInfoData.carspeed = _Carspeed;
 
 			int object_cnt = -1;
 			int rndObjCnt = Random.Range(0, _ObjectCntWeightTotal);
@@ -430,7 +430,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 			}
 
 			object_cnt = object_cnt + key_cnt;
-			minddata._keycnt = key_cnt;
+			tempInfinityMapInfoData._keycnt = key_cnt;
 
 			int obs_cnt = GameDataManager.instance._ObstacleData[_obstacleindex]._num;				
 			
@@ -476,7 +476,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 						mapnum = 1;
 					}
 
-					minddata._mapnum = mapnum;
+					tempInfinityMapInfoData._mapnum = mapnum;
 					_tempInitInfo.MapNum = mapnum;
 
 					sb.Length = 0;
@@ -492,15 +492,15 @@ public partial class GameManager : MonoSingleton<GameManager>
 						keyname = sb.AppendFormat("ObjPrefab_Map{0}", mapnum).ToString();
 					}
 					
-					GameObject blnakmap = null;
-					blnakmap = MapPoolManager.instance.Instantiate(keyname);
+					GameObject TempObject = null;
+					TempObject = MapPoolManager.instance.Instantiate(keyname);
 					
 					Vector3 popupPos = new Vector3(0, 0, 0);
-					Transform parent = blnakmap.transform;
-					parent.position = popupPos;
-					parent.localPosition = popupPos;
+					Transform target = TempObject.transform;
+					target.position = popupPos;
+					target.localPosition = popupPos;
 
-					BlockObjPosManager _BlockObjManager = blnakmap.GetComponent<BlockObjPosManager>();
+					BlockObjPosManager _BlockObjManager = TempObject.GetComponent<BlockObjPosManager>();
 
 					List<CreateObjData> result_obj = new List<CreateObjData>();
 					List<CreateObstacleObjData> result_obstacle = new List<CreateObstacleObjData>();
@@ -701,7 +701,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 							}
 						}
 
-						if (_obstype == 3)
+						if (_obstype == (int)ObstacleType.NONE)
 						{
 							continue;
 						}
@@ -730,7 +730,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 						
 						//array중 해당 오더넘버 구하기
 						int _orderNum = Random.Range(1, temps.Count);
-						if(_obstype == 0)
+						if(_obstype == (int)ObstacleType.SPEEDBUMP)
 						{
 							while (true) 
 							{
@@ -784,18 +784,18 @@ public partial class GameManager : MonoSingleton<GameManager>
 						_tempInitInfo.MuliObjectInfoList.Add(_MultiObjectInfo);
 					}
 					
-					minddata._createobjdatalist = result_obj;
-					minddata._createitemobjdatalist = result_item;
-					minddata._createobstacleobjdatalist = result_obstacle;
+					tempInfinityMapInfoData._createobjdatalist = result_obj;
+					tempInfinityMapInfoData._createitemobjdatalist = result_item;
+					tempInfinityMapInfoData._createobstacleobjdatalist = result_obstacle;
 
-					MapPoolManager.instance.Remove(blnakmap, keyname);
+					MapPoolManager.instance.Remove(TempObject, keyname);
 
 					_MultiBlockInfoList.Add(_tempInitInfo);
 					break;
 				}
 			}
 
-			_InfinityMapInfoList.Add(minddata);
+			_InfinityMapInfoList.Add(tempInfinityMapInfoData);
 		}
 	}
 
@@ -843,8 +843,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 			_updateMessage.AddRange (System.BitConverter.GetBytes ((float)list [i]));
 		}
 
-		byte[] temps = _updateMessage.ToArray();
-		result = (byte)temps.Length;
+		result = (byte)_updateMessage.Count;
 
 		return result;
 	}

@@ -278,45 +278,45 @@ public partial class GameManager : MonoSingleton<GameManager>
 
             PhotonProtocol.instance.LeaveRoom();
 
-            int temp = -1;
-            int temp2 = -1;
+            int score = -1;
+            int keys = -1;
 
             if (_IsOtherPlayerOut)
             {
-                temp = 100 + (int)((500 + 500 * (MonoSingleton<UserDataManager>.instance._UserInfo._WinningStreak * 0.1f)));
+                score = 100 + (int)((500 + 500 * (MonoSingleton<UserDataManager>.instance._UserInfo._WinningStreak * 0.1f)));
                 if (PlusCall)
                 {
-                    temp2 = (int)(temp * 0.01f);
-                    temp2 += _GetItemKeyCnt;
+                    keys = (int)(score * 0.01f);
+                    keys += _GetItemKeyCnt;
                 }
                 else
                 {
-                    temp2 = 0;
+                    keys = 0;
                 }
             }
             else
             {            
-                temp = 100 + (int)((500 + 500 * (MonoSingleton<UserDataManager>.instance._UserInfo._WinningStreak * 0.1f)));
+                score = 100 + (int)((500 + 500 * (MonoSingleton<UserDataManager>.instance._UserInfo._WinningStreak * 0.1f)));
                 if (PlusCall)
                 {
-                    temp2 = (int)(temp * 0.01f);
-                    temp2 += _GetItemKeyCnt;
+                    keys = (int)(score * 0.01f);
+                    keys += _GetItemKeyCnt;
                 }
                 else
                 {
-                    temp2 = 0;
+                    keys = 0;
                 }
             }
             
-            MonoSingleton<GameInfoManager>.instance._TempMultiUserInfo._Score = temp;
-            MonoSingleton<GameInfoManager>.instance._AccumulateKeys += temp2;
+            MonoSingleton<GameInfoManager>.instance._TempMultiUserInfo._Score = score;
+            MonoSingleton<GameInfoManager>.instance._AccumulateKeys += keys;
             
-            MonoSingleton<GameInfoManager>.instance._TempMultiUserInfo._KeyMoney += temp2;
+            MonoSingleton<GameInfoManager>.instance._TempMultiUserInfo._KeyMoney += keys;
             
-            _MultiOption.GetComponent<MultiPopup>()._Keyvalue = temp2;
+            _MultiOption.GetComponent<MultiPopup>()._Keyvalue = keys;
             MonoSingleton<GameInfoManager>.instance.SetUserInfo(UserInfoType.PLAYTIME, _playtimes);
             MonoSingleton<UserDataManager>.instance._PlayTime = _playtimes;
-            _MultiOption.GetComponent<MultiPopup>()._AddKey = temp2;
+            _MultiOption.GetComponent<MultiPopup>()._AddKey = keys;
             MonoSingleton<NetworkManager>.instance.RenewalUserDataForMulti(true);
             StartCoroutine(PlayGameOverSound(true));
             _ClearEffect.SetActive(true);
@@ -514,26 +514,24 @@ public partial class GameManager : MonoSingleton<GameManager>
 
             PhotonProtocol.instance.LeaveRoom();
 
-            int temp = 10;
+            int score = 100 + (50 + 50 * ((int)(MonoSingleton<UserDataManager>.instance._UserInfo._LosingStreak * 0.1f)));
 
-            temp = 100 + (50 + 50 * ((int)(MonoSingleton<UserDataManager>.instance._UserInfo._LosingStreak * 0.1f)));
+            if (score <= 50)
+                score = 50;
 
-            if (temp <= 50)
-                temp = 50;
-
-            MonoSingleton<GameInfoManager>.instance._TempMultiUserInfo._Score = temp;
+            MonoSingleton<GameInfoManager>.instance._TempMultiUserInfo._Score = score;
             _MultiOption.GetComponent<MultiPopup>().SetMultiPopupInfo(false);
             MonoSingleton<GameInfoManager>.instance.SetUserInfo(UserInfoType.PLAYTIME, _playtimes);
             MonoSingleton<UserDataManager>.instance._PlayTime = _playtimes;
 
-            int temp2 = _GetItemKeyCnt;
+            int keys = _GetItemKeyCnt;
                  
-            MonoSingleton<GameInfoManager>.instance._AccumulateKeys += temp2;
+            MonoSingleton<GameInfoManager>.instance._AccumulateKeys += keys;
             
-            MonoSingleton<GameInfoManager>.instance._TempMultiUserInfo._KeyMoney += temp2;
+            MonoSingleton<GameInfoManager>.instance._TempMultiUserInfo._KeyMoney += keys;
             
-            _MultiOption.GetComponent<MultiPopup>()._Keyvalue = temp2;
-            _MultiOption.GetComponent<MultiPopup>()._AddKey = temp2;
+            _MultiOption.GetComponent<MultiPopup>()._Keyvalue = keys;
+            _MultiOption.GetComponent<MultiPopup>()._AddKey = keys;
             MonoSingleton<NetworkManager>.instance.RenewalUserDataForMulti(false);
             StartCoroutine(PlayGameOverSound(false));
             _MultiOption.SetActive(true);
@@ -543,20 +541,20 @@ public partial class GameManager : MonoSingleton<GameManager>
         }
         else if (MonoSingleton<GameInfoManager>.instance._GameMode == GameMode.INFINITY)
         {
-            int temp2 = -1;
+            int keys = -1;
             
             if (PlusCall)
             {
-                temp2 = (int)(infinitytemp * 0.015f);
-                temp2 += _GetItemKeyCnt;
+                keys = (int)(infinitytemp * 0.015f);
+                keys += _GetItemKeyCnt;
             }
             else
-                temp2 = 0;
+                keys = 0;
             
-            MonoSingleton<GameInfoManager>.instance._AccumulateKeys += temp2;
-            MonoSingleton<GameInfoManager>.instance._TempUserInfiInfo._KeyValue = temp2;
-            _InfinityOption.GetComponent<InfinityPopup>()._KeyValue = temp2;
-            _InfinityOption.GetComponent<InfinityPopup>()._AddKey = temp2;
+            MonoSingleton<GameInfoManager>.instance._AccumulateKeys += keys;
+            MonoSingleton<GameInfoManager>.instance._TempUserInfiInfo._KeyValue = keys;
+            _InfinityOption.GetComponent<InfinityPopup>()._KeyValue = keys;
+            _InfinityOption.GetComponent<InfinityPopup>()._AddKey = keys;
             SetInfinityInfo();
             MonoSingleton<UserDataManager>.instance._PlayTime = _playtimes;
             MonoSingleton<GameInfoManager>.instance.SetUserInfo(UserInfoType.PLAYTIME, _playtimes);
@@ -575,10 +573,10 @@ public partial class GameManager : MonoSingleton<GameManager>
             MonoSingleton<GameInfoManager>.instance.SetUserInfo(UserInfoType.ISCLEAR, false);
             MonoSingleton<GameInfoManager>.instance.SetUserInfo(type, true);
             
-            int temp = GetItemKeyCnt;
+            int keys = GetItemKeyCnt;
             
-            MonoSingleton<GameInfoManager>.instance._AccumulateKeys += temp;
-            _FailOption.GetComponent<FailPopup>()._AddKey = temp;
+            MonoSingleton<GameInfoManager>.instance._AccumulateKeys += keys;
+            _FailOption.GetComponent<FailPopup>()._AddKey = keys;
             MonoSingleton<NetworkManager>.instance.EenewalUserData();
             StartCoroutine(PlayGameOverSound(false));
             

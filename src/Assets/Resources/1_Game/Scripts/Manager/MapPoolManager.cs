@@ -159,14 +159,14 @@ public class MapPoolManager : MonoSingleton<MapPoolManager>
 		}
 	}
 	
-	public GameObject Instantiate( string questionname)
+	public GameObject Instantiate( string name)
 	{
-		GameObject _questionitem = _MapPool.pop(questionname);
-		_questionitem.transform.position = Vector3.zero;
-		_questionitem.SetActive(true);
-		_Maps.Add(_questionitem);
+		GameObject obj = _MapPool.pop(name);
+		obj.transform.position = Vector3.zero;
+		obj.SetActive(true);
+		_Maps.Add(obj);
 		
-		return _questionitem;
+		return obj;
 	}
 	
 	public void Remove(GameObject obj, string name)
