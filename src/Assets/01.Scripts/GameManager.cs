@@ -224,13 +224,13 @@ public partial class GameManager : MonoSingleton<GameManager> {
 				{	
 					
 					_playtimes = temp_Time;
-					infinitytemp += _PlayerAI.currentSpeed *(temp_deltaTime);
-					_InfinityUI.text = infinitytemp.ToString("N1");
+					_Distance += _PlayerAI.currentSpeed *(temp_deltaTime);
+					_InfinityUI.text = _Distance.ToString("N1");
 
 
 					if(!MonoSingleton<UserDataManager>.instance._UserInfo.achievement_achi_14_5)
 					{
-						temp_MileCnt = (int)MonoSingleton<UserDataManager>.instance._UserInfo._InfiBestMiles + (int)infinitytemp;
+						temp_MileCnt = (int)MonoSingleton<UserDataManager>.instance._UserInfo._InfiBestMiles + (int)_Distance;
 						
 						if(!MonoSingleton<UserDataManager>.instance._UserInfo.achievement_achi_14_5 && temp_MileCnt >= MonoSingleton<UserDataManager>.instance.achievement_achi_14_5)
 						{
@@ -270,14 +270,14 @@ public partial class GameManager : MonoSingleton<GameManager> {
 					}
 					
 					temp_NetworkConfirmTime += temp_deltaTime;
-					infinitytemp += _PlayerAI.currentSpeed * temp_deltaTime;
-					_MySlider.value = infinitytemp / _FullDistance;
+					_Distance += _PlayerAI.currentSpeed * temp_deltaTime;
+					_MySlider.value = _Distance / _FullDistance;
 					
-					AIinfinitytemp += AIPlayerSpeed * temp_deltaTime;
+					_AIDistance += AIPlayerSpeed * temp_deltaTime;
 
 					if(Time.time > _nextBroadcastTime)
 					{
-						UpdataReceived(_AIMsgNum++,AI_X,AIinfinitytemp);
+						UpdataReceived(_AIMsgNum++,AI_X,_AIDistance);
 						_nextBroadcastTime = Time.time + 0.33f;
 					}
 					
@@ -318,13 +318,13 @@ public partial class GameManager : MonoSingleton<GameManager> {
 							GameOver(GameOverType.CAUSE_DESTORY);
 						}
 					}
-					infinitytemp += _PlayerAI.currentSpeed * temp_deltaTime;
-					_MySlider.value = infinitytemp / _FullDistance;
+					_Distance += _PlayerAI.currentSpeed * temp_deltaTime;
+					_MySlider.value = _Distance / _FullDistance;
 
 					//상대방에게 전송
 					if(Time.time > _nextBroadcastTime)
 					{
-						PhotonProtocol.instance.SendMyUpdateForEach(_PlayerAI.Trans.position.x, infinitytemp);
+						PhotonProtocol.instance.SendMyUpdateForEach(_PlayerAI.Trans.position.x, _Distance);
 						_nextBroadcastTime = Time.time + 0.33f;
 					}
 					

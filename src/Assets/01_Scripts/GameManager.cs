@@ -85,13 +85,11 @@ public partial class GameManager : MonoSingleton<GameManager> {
     }
 
     public CarType MultiEnemyCarTypeCreater(int totalvalue, int cartypeindex) {
-        CarType E_Type = SelectRandomEnemyCarInfinity(totalvalue, cartypeindex);
-        return E_Type;
+        return SelectRandomEnemyCarInfinity(totalvalue, cartypeindex);
     }
 
     public AI_Enemy.PassiveType MultiEnemyCarPassiveCreater(CarType type, int passiveindex) {
-        AI_Enemy.PassiveType p_Type = GetMultiCarPassive(type, passiveindex);
-        return p_Type;
+        return GetMultiCarPassive(type, passiveindex);
     }
 
     private void InfiniteMapGenerator() {
@@ -355,7 +353,7 @@ public partial class GameManager : MonoSingleton<GameManager> {
                             }
                         }
 
-                        if (objtype == 3) { continue; }
+                        if (objtype == (int)ObstacleType.NONE) { continue; }
 
                         int TempY = -1;
                         while (true) {
@@ -374,7 +372,7 @@ public partial class GameManager : MonoSingleton<GameManager> {
 
                         int TempX = MonoSingleton<GameDataManager>.instance.Random(1, Obj.Count);
 
-                        if (objtype == 0) {
+                        if (objtype == (int)ObstacleType.SPEEDBUMP) {
                             while (true) {
                                 TempX = MonoSingleton<GameDataManager>.instance.Random(1, Obj.Count);
                                 if (!Obj.Exists(o => o._OrderNum == TempX && o._IsSide)) { break; }
@@ -669,7 +667,7 @@ public partial class GameManager : MonoSingleton<GameManager> {
                             }
                         }
 
-                        if (objtype == 3) { continue; }
+                        if (objtype == (int)ObstacleType.NONE) { continue; }
 
                         int TempY = -1;
                         while (true) {
@@ -688,7 +686,7 @@ public partial class GameManager : MonoSingleton<GameManager> {
 
                         int TempX = UnityEngine.Random.Range(1, Obj.Count);
 
-                        if (objtype == 0) {
+                        if (objtype == (int)ObstacleType.SPEEDBUMP) {
                             while (true) {
                                 TempX = UnityEngine.Random.Range(1, Obj.Count);
                                 if (!Obj.Exists(o => o._OrderNum == TempX && o._IsSide)) { break; }

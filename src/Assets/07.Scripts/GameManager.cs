@@ -566,14 +566,14 @@ public partial class GameManager : MonoSingleton<GameManager>
     private float _FeverTime;
     public int _ExistentMapCnt;
     public bool _IsMultiStart;
-    public float infinitytemp;
+    public float _Distance;
     private float temp_fillAmount;
     private bool _IsLackTime;
     private bool _IsLackOil;
     private float _LackTimeDtime;
     private float _LackOilDtime;
     private float temp_NetworkConfirmTime;
-    private float AIinfinitytemp;
+    private float _AIDistance;
     private float AIPlayerSpeed;
     private int _AIMsgNum;
     private float temp_prespd;
@@ -680,7 +680,7 @@ public partial class GameManager : MonoSingleton<GameManager>
             _PlayerAI.SetCostomParts();
             SkillSet();
             _PlayerAI.SetInGameCar((CarNum)MonoSingleton<UserDataManager>.instance._UserInfo._CurCarNum);
-            if (MonoSingleton<UserDataManager>.instance._UserInfo._CurCarNum != 0)
+            if ((CarNum)MonoSingleton<UserDataManager>.instance._UserInfo._CurCarNum != CarNum.BASIC_CAR)
             {
                 _CarUSkillBtn.SetActive(true);
             }

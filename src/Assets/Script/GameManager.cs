@@ -60,10 +60,7 @@ public partial class GameManager : MonoSingleton<GameManager> {
                 
                 cartype = SelectRandomEnemyCarInfinity(_InfinityMapInfoList[GeneralIndex].cartypeTotal,_InfinityMapInfoList[GeneralIndex].cartypeIndex);
                 
-                if (CreateInfinityMapCar(cartype, InstantPos, _InfinityMapInfoList[GeneralIndex].carpassive))
-                {
-
-                }
+                CreateInfinityMapCar(cartype, InstantPos, _InfinityMapInfoList[GeneralIndex].carpassive);
             }
         }
         
@@ -188,10 +185,7 @@ public partial class GameManager : MonoSingleton<GameManager> {
                         break;
                 }
                 
-                if (CreateMultiMapCar(cartype, InstantPos, passive))
-                {
-
-                }
+                CreateMultiMapCar(cartype, InstantPos, passive);
             }
         }
 

@@ -338,7 +338,7 @@ public partial class GameManager : MonoSingleton<GameManager>
         _PlayerAI.ResetSkillInfo();
         _IsTerminateCar = false;
 
-        infinitytemp = 0f;
+        _Distance = 0f;
         _InfinityUI.text = "0.00";
 
         if (MonoSingleton<GameInfoManager>.instance._GameMode == GameMode.INFINITY)
@@ -906,7 +906,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 
             if (_MultiCar != null)
             {
-                temp_dist = infinitytemp - dist;
+                temp_dist = _Distance - dist;
 
                 if (temp_dist < 0)
                 {

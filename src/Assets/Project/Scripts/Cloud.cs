@@ -91,20 +91,20 @@ public class Cloud : MonoBehaviour {
 			
 		}
 		else if(MonoSingleton<GameInfoManager>.instance._GameMode == GameMode.INFINITY){
-			if(_gameManagerInstance.infinitytemp >= 2000){
+			if(_gameManagerInstance._Distance >= 2000){
 				Color __Color = _Mrenderer.material.color;
 				__Color.a = 0.8627f;
 				_Mrenderer.material.color = __Color;	
 				_Mrenderer.shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.On	;
 			}
-			else if(_gameManagerInstance.infinitytemp >= 1500){
+			else if(_gameManagerInstance._Distance >= 1500){
 				
 				Color __Color = _Mrenderer.material.color;
 				__Color.a = 0.7254f;
 				_Mrenderer.material.color = __Color;	
 				_Mrenderer.shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.On	;
 			}
-			else if(_gameManagerInstance.infinitytemp >= 1000){
+			else if(_gameManagerInstance._Distance >= 1000){
 				
 				Color __Color = _Mrenderer.material.color;
 				__Color.a = 0.5882f;
@@ -120,20 +120,20 @@ public class Cloud : MonoBehaviour {
 		}
 		else if(MonoSingleton<GameInfoManager>.instance._GameMode == GameMode.MULTIPLAY ||
 		        MonoSingleton<GameInfoManager>.instance._GameMode == GameMode.AIPLAY){
-			if(_gameManagerInstance.infinitytemp >= 900){
+			if(_gameManagerInstance._Distance >= 900){
 				Color __Color = _Mrenderer.material.color;
 				__Color.a = 0.8627f;
 				_Mrenderer.material.color = __Color;	
 				_Mrenderer.shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.On	;
 			}
-			else if(_gameManagerInstance.infinitytemp >= 700){
+			else if(_gameManagerInstance._Distance >= 700){
 				
 				Color __Color = _Mrenderer.material.color;
 				__Color.a = 0.7254f;
 				_Mrenderer.material.color = __Color;	
 				_Mrenderer.shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.On	;
 			}
-			else if(_gameManagerInstance.infinitytemp >= 500){
+			else if(_gameManagerInstance._Distance >= 500){
 				
 				Color __Color = _Mrenderer.material.color;
 				__Color.a = 0.5882f;

@@ -52,7 +52,7 @@ public class CloudManager : MonoSingleton<CloudManager>
 		temp_z = UnityEngine.Random.Range (15f , 30f);
 		temp_pos.z = temp_z;
 		
-		temp_spd = (float)UnityEngine.Random.Range(0.3f , 1.5f);
+		temp_spd = UnityEngine.Random.Range(0.3f , 1.5f);
 		
 		if(temp_index == 1){
 			_go.GetComponent<Cloud>().Init(temp_spd, temp_pos , _QIdentity, true);

@@ -35,8 +35,7 @@ public partial class GameManager : MonoSingleton<GameManager> {
 		if( MonoSingleton<GameInfoManager>.instance._GameMode == GameMode.MULTIPLAY 
 			|| MonoSingleton<GameInfoManager>.instance._GameMode == GameMode.AIPLAY){
 			if (pause) {
-				DateTime today = DateTime.Now;
-				_APuaseTime = today.Ticks ; 
+				_APuaseTime = DateTime.Now.Ticks ; 
 				_IsApplicationpause = true;
 
 			}
@@ -45,9 +44,9 @@ public partial class GameManager : MonoSingleton<GameManager> {
 					_IsApplicationpause= false;
 				}
 				//7.5초
-				long rooms = DateTime.Now.Ticks - 75000000;
+				long timeoutTicks = DateTime.Now.Ticks - 75000000;
 
-				if( _APuaseTime < rooms){
+				if( _APuaseTime < timeoutTicks){
 					PhotonProtocol.instance.LeaveRoom();
 					UnityEngine.SceneManagement.SceneManager.LoadScene ("Main");
 				}

@@ -94,7 +94,7 @@ public class AI_Enemy : AI_Base
         GameObject temp_player = GameObject.FindWithTag("Player");
         if (temp_player != null)
         {
-            _PlayerCar = GameObject.FindWithTag("Player").transform;
+            _PlayerCar = temp_player.transform;
         }
 
 
@@ -110,7 +110,7 @@ public class AI_Enemy : AI_Base
 
         if (passive != null)
         {
-            _passive = Trans.Find("Passive").gameObject.GetComponent<CPassive>();
+            _passive = passive.GetComponent<CPassive>();
         }
 
         _oriquater = Trans.rotation;

@@ -541,7 +541,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 						//array중 해당 오더넘버 구하기
 						int _orderNum = Random.Range(1, temps.Count);
 						Transform transfrom = null;
-						bool isEarly = false;
+						bool isShown = false;
 						int objIndex = -1;
 						for(int l = 0; l < temps.Count; l++)
 						{
@@ -549,7 +549,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 							{
 								if(temps[l]._IsShow)
 								{
-									isEarly = true;
+									isShown = true;
 								}
 								
 								transfrom = temps[l].gameObject.transform;
@@ -566,7 +566,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 							}
 						}
 						
-						if(isEarly)
+						if(isShown)
 						{
 							continue;
 						}
@@ -657,14 +657,14 @@ public partial class GameManager : MonoSingleton<GameManager>
 						//array중 해당 오더넘버 구하기
 						int _orderNum = Random.Range(1, temps.Count);
 						Transform transfrom = null;
-						bool isEarly = false;
+						bool isShown = false;
 						for(int l = 0; l < temps.Count; l++)
 						{
 							if(temps[l]._OrderNum == _orderNum)
 							{
 								if(temps[l]._IsShow)
 								{
-									isEarly = true;
+									isShown = true;
 								}
 								
 								transfrom = temps[l].gameObject.transform;
@@ -672,7 +672,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 							}
 						}
 						
-						if(isEarly)
+						if(isShown)
 						{
 							continue;
 						}

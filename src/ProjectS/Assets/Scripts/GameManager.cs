@@ -268,7 +268,7 @@ public partial class GameManager : MonoSingleton<GameManager>
         
         _WarnSndType = TIMELECKSOUND.NONE;
         
-        bool PlusCall = ConfirmToastForNotNetwork();
+        bool IsKeyReward = ConfirmToastForNotNetwork();
         BtnReset();
             
         if (MonoSingleton<GameInfoManager>.instance._GameMode == GameMode.MULTIPLAY || MonoSingleton<GameInfoManager>.instance._GameMode == GameMode.AIPLAY)
@@ -284,7 +284,7 @@ public partial class GameManager : MonoSingleton<GameManager>
             if (_IsOtherPlayerOut)
             {
                 score = 100 + (int)((500 + 500 * (MonoSingleton<UserDataManager>.instance._UserInfo._WinningStreak * 0.1f)));
-                if (PlusCall)
+                if (IsKeyReward)
                 {
                     keys = (int)(score * 0.01f);
                     keys += _GetItemKeyCnt;
@@ -297,7 +297,7 @@ public partial class GameManager : MonoSingleton<GameManager>
             else
             {            
                 score = 100 + (int)((500 + 500 * (MonoSingleton<UserDataManager>.instance._UserInfo._WinningStreak * 0.1f)));
-                if (PlusCall)
+                if (IsKeyReward)
                 {
                     keys = (int)(score * 0.01f);
                     keys += _GetItemKeyCnt;
@@ -357,7 +357,7 @@ public partial class GameManager : MonoSingleton<GameManager>
         }
         else
         {         
-            if (PlusCall)
+            if (IsKeyReward)
             {
                 if (!MonoSingleton<UserDataManager>.instance._UserInfo._LStageInfo[_StageNum - 1]._IsClear)
                 {
@@ -495,7 +495,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 
     public void SetInfinityInfo()
     {
-        _InfinityOption.GetComponent<InfinityPopup>().SetMileTxt_PosSetting(string.Format("{0}", infinitytemp.ToString("N1")), infinitytemp);
+        _InfinityOption.GetComponent<InfinityPopup>().SetMileTxt_PosSetting(string.Format("{0}", _Distance.ToString("N1")), _Distance);
         _InfinityOption.GetComponent<InfinityPopup>().SetKeyTxt(string.Format("{0}", MonoSingleton<GameInfoManager>.instance._TempUserInfiInfo._KeyValue));
     }
 
@@ -503,7 +503,7 @@ public partial class GameManager : MonoSingleton<GameManager>
     {
         MonoSingleton<GameInfoManager>.instance._IsPause = true;
         
-        bool PlusCall = ConfirmToastForNotNetwork();
+        bool IsKeyReward = ConfirmToastForNotNetwork();
         
         _WarnSndType = TIMELECKSOUND.NONE;
         
@@ -543,9 +543,9 @@ public partial class GameManager : MonoSingleton<GameManager>
         {
             int keys = -1;
             
-            if (PlusCall)
+            if (IsKeyReward)
             {
-                keys = (int)(infinitytemp * 0.015f);
+                keys = (int)(_Distance * 0.015f);
                 keys += _GetItemKeyCnt;
             }
             else
@@ -559,7 +559,7 @@ public partial class GameManager : MonoSingleton<GameManager>
             MonoSingleton<UserDataManager>.instance._PlayTime = _playtimes;
             MonoSingleton<GameInfoManager>.instance.SetUserInfo(UserInfoType.PLAYTIME, _playtimes);
             MonoSingleton<GameInfoManager>.instance._TempUserInfiInfo._IsSaved = true;
-            MonoSingleton<GameInfoManager>.instance._TempUserInfiInfo._Miles = infinitytemp;
+            MonoSingleton<GameInfoManager>.instance._TempUserInfiInfo._Miles = _Distance;
             MonoSingleton<NetworkManager>.instance.RenewalUserDataForInfinity();
             InfiniteMapGenerator();
             StartCoroutine(PlayGameOverSound(true));
