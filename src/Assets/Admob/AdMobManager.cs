@@ -19,9 +19,7 @@ public class AdMobManager : MonoSingleton<AdMobManager>
 
     public void Initialize()
     {
-        string appId = string.Empty;
-
-        appId = "ADMOB_APP_ID";
+        string appId = "ADMOB_APP_ID";
 
         // Initialize the Google Mobile Ads SDK.
         MobileAds.Initialize(appId);
@@ -29,9 +27,7 @@ public class AdMobManager : MonoSingleton<AdMobManager>
 
     public void RequestInterstitialAd()
     {
-        string adUnitId = string.Empty;
-
-        adUnitId = android_interstitial_id;
+        string adUnitId = android_interstitial_id;
 
         // Initialize an InterstitialAd.
         if (interstitialAd != null)
