@@ -34,7 +34,7 @@ public class AI_Player : AI_Base
 	public bool _IsAccState;
 	public bool _MultiSlipState;
 	private float temp_Sidespd = 5f;
-	private float temp_spd = 200f;
+	private float _TurnSpeed = 200f;
 	private Vector3 _MaxAngle = new Vector3 (0f, 15f, 0f);
 	private Vector3 _MinAngle = new Vector3 (0f, 7.5f, 0f);
 	private Vector3 _RotationEuler = default(Vector3);
@@ -52,7 +52,7 @@ public class AI_Player : AI_Base
 		_gameManagerInstance.AddPlayerHud (this.gameObject);
 		_FCollider.gameObject.SetActive (false);
 
-		if (MonoSingleton<UserDataManager>.instance._UserInfo._CurCarNum != 0) {
+		if ((CarNum)MonoSingleton<UserDataManager>.instance._UserInfo._CurCarNum != CarNum.BASIC_CAR) {
 			CarLeftXmax = -2.129887f;
 			CarRightXmax = 2.129887f;
 		}
@@ -124,7 +124,7 @@ public class AI_Player : AI_Base
 		_IsDie = true;
 		_isDrive = false;
 		
-		if (MonoSingleton<UserDataManager>.instance._UserInfo._CurCarNum != 0)
+		if ((CarNum)MonoSingleton<UserDataManager>.instance._UserInfo._CurCarNum != CarNum.BASIC_CAR)
 			_gameManagerInstance.UnActiveNewSkill ();
 		
 		
@@ -195,13 +195,13 @@ public class AI_Player : AI_Base
 				
 				if (!_IsWall) {
 					
-					Trans.Rotate (0, -temp_spd * temp_deltaTime, 0);
+					Trans.Rotate (0, -_TurnSpeed * temp_deltaTime, 0);
 					if (GetAngle (Trans.eulerAngles.y) <= -_MaxAngle.y) {
 						Trans.eulerAngles = -_MaxAngle;
 					}
 				}
 				else {
-					Trans.Rotate (0, -temp_spd * temp_deltaTime, 0);
+					Trans.Rotate (0, -_TurnSpeed * temp_deltaTime, 0);
 					
 					if (GetAngle (Trans.eulerAngles.y) <= -_MinAngle.y) {
 						Trans.eulerAngles = -_MinAngle;
@@ -215,14 +215,14 @@ public class AI_Player : AI_Base
 				Trans.Translate (Vector3.right * temp_Sidespd * temp_deltaTime, Space.World);
 
 				if (!_IsWall) {
-					Trans.Rotate (0, temp_spd * temp_deltaTime, 0);
+					Trans.Rotate (0, _TurnSpeed * temp_deltaTime, 0);
 					
 					if (GetAngle (Trans.eulerAngles.y) >= _MaxAngle.y) {
 						Trans.eulerAngles = _MaxAngle;
 					}
 				}
 				else {
-					Trans.Rotate (0, temp_spd * temp_deltaTime, 0);
+					Trans.Rotate (0, _TurnSpeed * temp_deltaTime, 0);
 					if (GetAngle (Trans.eulerAngles.y) >= _MinAngle.y) {
 						Trans.eulerAngles = _MinAngle;
 					}

@@ -6,11 +6,11 @@ public class AI_Slow : AI_Enemy
 
     void OnCollisionEnter(Collision col)
     {
-        GameObject temp_Collider = col.gameObject;
+        GameObject hitObj = col.gameObject;
 
-        if (temp_Collider.CompareTag("MultiCar"))
+        if (hitObj.CompareTag("MultiCar"))
         {
-            _gameManagerInstance.ShowCrushEffedct(temp_Collider.transform);
+            _gameManagerInstance.ShowCrushEffedct(hitObj.transform);
         }
 
         if (col.gameObject.CompareTag("Player"))

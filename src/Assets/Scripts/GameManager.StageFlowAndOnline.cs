@@ -279,9 +279,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 
         MonoSingleton<SoundManager>.instance.PlayBGM(mNextRandomBGM);
 
-        Vector3 temp_Vec3 = new Vector3(0f, 0f, -2.32f);
-
-        _PlayerTrans.position = temp_Vec3;
+        _PlayerTrans.position = new Vector3(0f, 0f, -2.32f);
         _PlayerAI.ResetPlayer();
         _Player.SetActive(true);
 
@@ -308,10 +306,10 @@ public partial class GameManager : MonoSingleton<GameManager>
                 MonoSingleton<MapPoolManager>.instance.Remove(items[run].transform.root.gameObject, items[run].transform.root.gameObject.name);
         }
 
-        GameObject[] treeObj = GameObject.FindGameObjectsWithTag("Obstacle");
-        for (int run = 0; run < treeObj.Length; run++)
+        GameObject[] obstacles = GameObject.FindGameObjectsWithTag("Obstacle");
+        for (int run = 0; run < obstacles.Length; run++)
         {
-            MonoSingleton<MapPoolManager>.instance.Remove(treeObj[run].gameObject, treeObj[run].gameObject.name);
+            MonoSingleton<MapPoolManager>.instance.Remove(obstacles[run], obstacles[run].name);
         }
 
         GameObject[] Effect = GameObject.FindGameObjectsWithTag("Effect");
@@ -408,9 +406,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 
         BtnReset();
 
-        Vector3 temp_Vec3 = new Vector3(0f, 0f, -2.32f); 
-
-        _PlayerTrans.position = temp_Vec3;
+        _PlayerTrans.position = new Vector3(0f, 0f, -2.32f);
         _Player.GetComponent<AI_Player>().ResetPlayer();
         _Player.SetActive(true);
 
@@ -444,14 +440,14 @@ public partial class GameManager : MonoSingleton<GameManager>
                 MonoSingleton<MapPoolManager>.instance.Remove(items[run].transform.root.gameObject, items[run].transform.root.gameObject.name);
             }
         }
-        GameObject[] treeObj = GameObject.FindGameObjectsWithTag("Obstacle");
-        for (int run = 0; run < treeObj.Length; run++)
+        GameObject[] obstacles = GameObject.FindGameObjectsWithTag("Obstacle");
+        for (int run = 0; run < obstacles.Length; run++)
         {
-            Vector3 pos1 = _MainCamera.WorldToViewportPoint(treeObj[run].transform.position);
+            Vector3 pos1 = _MainCamera.WorldToViewportPoint(obstacles[run].transform.position);
             if (pos1.x > 0 && pos1.x < 1 && pos1.y > 0 && pos1.y < 1 && pos1.z > 0)
             {
 
-                MonoSingleton<MapPoolManager>.instance.Remove(treeObj[run].gameObject, treeObj[run].gameObject.name);
+                MonoSingleton<MapPoolManager>.instance.Remove(obstacles[run], obstacles[run].name);
             }
         }
         GameObject[] Effect = GameObject.FindGameObjectsWithTag("Effect");
@@ -823,19 +819,19 @@ public partial class GameManager : MonoSingleton<GameManager>
     #region ' MultiPlay '
     public void SetupMultiplayerGame()
     {
-        Vector3 temp_vec1 = new Vector3(-1.25f, 0f, 0f);
-        Vector3 temp_vec2 = new Vector3(1.25f, 0f, 0f);
+        Vector3 leftPos = new Vector3(-1.25f, 0f, 0f);
+        Vector3 rightPos = new Vector3(1.25f, 0f, 0f);
 
         if (PhotonNetwork.player.IsMasterClient)
         {
             _MultiMapIndex = MonoSingleton<GameInfoManager>.instance._MultiMapIndexMine;
 
-            _Player.transform.localPosition = temp_vec1;
+            _Player.transform.localPosition = leftPos;
 
             opponentPrefab.SetActive(true);
             _MultiCar = opponentPrefab.GetComponent<AI_MultiCar>();
-            temp_vec2.z = -0.5f;
-            _MultiCar.Init(temp_vec2);
+            rightPos.z = -0.5f;
+            _MultiCar.Init(rightPos);
 
             Hashtable setTime = new Hashtable();
             setTime.Add("StartTime", PhotonNetwork.time);
@@ -845,12 +841,12 @@ public partial class GameManager : MonoSingleton<GameManager>
         {
             _MultiMapIndex = MonoSingleton<GameInfoManager>.instance._MultiMapIndex;
 
-            _Player.transform.localPosition = temp_vec2;
+            _Player.transform.localPosition = rightPos;
 
             opponentPrefab.SetActive(true);
             _MultiCar = opponentPrefab.GetComponent<AI_MultiCar>();
-            temp_vec1.z = -0.5f;
-            _MultiCar.Init(temp_vec1);
+            leftPos.z = -0.5f;
+            _MultiCar.Init(leftPos);
         }
         if (MonoSingleton<GameInfoManager>.instance._MultiUserName != string.Empty)
         {
@@ -866,17 +862,17 @@ public partial class GameManager : MonoSingleton<GameManager>
     }
     public void SetupAIplayerGame()
     {
-        Vector3 temp_vec1 = new Vector3(-1.25f, 0f, 0f);
-        Vector3 temp_vec2 = new Vector3(1.25f, 0f, 0f);
+        Vector3 leftPos = new Vector3(-1.25f, 0f, 0f);
+        Vector3 rightPos = new Vector3(1.25f, 0f, 0f);
 
         _MultiMapIndex = MonoSingleton<GameInfoManager>.instance._MultiMapIndexMine;
 
-        _Player.transform.localPosition = temp_vec1;
+        _Player.transform.localPosition = leftPos;
 
         opponentPrefab.SetActive(true);
         _MultiCar = opponentPrefab.GetComponent<AI_MultiCar>();
-        temp_vec2.z = -0.5f;
-        _MultiCar.Init(temp_vec2);
+        rightPos.z = -0.5f;
+        _MultiCar.Init(rightPos);
 
         _multiplayerReady = true;
 
@@ -911,18 +907,18 @@ public partial class GameManager : MonoSingleton<GameManager>
                 if (temp_dist < 0)
                 {
                     temp_dist = Mathf.Abs(temp_dist);
-                    _MultiCar.SetCarInformation((int)messageNum, posX, temp_dist);
+                    _MultiCar.SetCarInformation(messageNum, posX, temp_dist);
                 }
                 else if (temp_dist == 0)
                 {
-                    _MultiCar.SetCarInformation((int)messageNum, posX, 0f);
+                    _MultiCar.SetCarInformation(messageNum, posX, 0f);
                 }
                 else
                 {
                     temp_dist = Mathf.Abs(temp_dist);
-                    _MultiCar.SetCarInformation((int)messageNum, posX, -temp_dist);
+                    _MultiCar.SetCarInformation(messageNum, posX, -temp_dist);
                 }
-                _EnemySlider.value = (float)dist / _FullDistance;
+                _EnemySlider.value = dist / _FullDistance;
 
                 if(_EnemySlider.value >= 1f)
                 {

@@ -277,12 +277,12 @@ public class GaragePage : CPage
         _PassiceSkillObj[2]._NoLockObj.SetActive(!MonoSingleton<UserDataManager>.instance._UserInfo._IsMagnet);
         _PassiceSkillObj[3]._NoLockObj.SetActive(!MonoSingleton<UserDataManager>.instance._UserInfo._IsLucky);
         //              레벨,            이름,                                                    가격,                                          아이콘,                                                                                                  최대레벨
-        _ActiveSkillObj[0].SetBtnInfo(MonoSingleton<UserDataManager>.instance._UserInfo._BoosterLevel, MonoSingleton<GameDataManager>.instance.GetTextLanguage(100), MonoSingleton<GameDataManager>.instance._SkillPriceData[MonoSingleton<UserDataManager>.instance._UserInfo._BoosterLevel]._value, "Active_1", (int)MonoSingleton<GameDataManager>.instance._BoosterSkillData[MonoSingleton<UserDataManager>.instance._UserInfo._BoosterLevel]._Ulevel);
-        _ActiveSkillObj[1].SetBtnInfo(MonoSingleton<UserDataManager>.instance._UserInfo._SlowLevel, MonoSingleton<GameDataManager>.instance.GetTextLanguage(105), MonoSingleton<GameDataManager>.instance._SkillPriceData[MonoSingleton<UserDataManager>.instance._UserInfo._SlowLevel]._value, "Active_2", (int)MonoSingleton<GameDataManager>.instance._SlowSkillData[MonoSingleton<UserDataManager>.instance._UserInfo._SlowLevel]._Ulevel);
-        _PassiceSkillObj[0].SetBtnInfo(MonoSingleton<UserDataManager>.instance._UserInfo._TimeLevel, MonoSingleton<GameDataManager>.instance.GetTextLanguage(120), MonoSingleton<GameDataManager>.instance._SkillPriceData[MonoSingleton<UserDataManager>.instance._UserInfo._TimeLevel]._value, "Passive_1", (int)MonoSingleton<GameDataManager>.instance._TimeSkillData[MonoSingleton<UserDataManager>.instance._UserInfo._TimeLevel]._Ulevel);
-        _PassiceSkillObj[1].SetBtnInfo(MonoSingleton<UserDataManager>.instance._UserInfo._BumperLevel, MonoSingleton<GameDataManager>.instance.GetTextLanguage(115), MonoSingleton<GameDataManager>.instance._SkillPriceData[MonoSingleton<UserDataManager>.instance._UserInfo._BumperLevel]._value, "Passive_2", (int)MonoSingleton<GameDataManager>.instance._BumperSkillData[MonoSingleton<UserDataManager>.instance._UserInfo._BumperLevel]._Ulevel);
-        _PassiceSkillObj[2].SetBtnInfo(MonoSingleton<UserDataManager>.instance._UserInfo._MagnetLevel, MonoSingleton<GameDataManager>.instance.GetTextLanguage(125), MonoSingleton<GameDataManager>.instance._SkillPriceData[MonoSingleton<UserDataManager>.instance._UserInfo._MagnetLevel]._value, "Passive_3", (int)MonoSingleton<GameDataManager>.instance._MagnetSkillData[MonoSingleton<UserDataManager>.instance._UserInfo._MagnetLevel]._Ulevel);
-        _PassiceSkillObj[3].SetBtnInfo(MonoSingleton<UserDataManager>.instance._UserInfo._LuckyLevel, MonoSingleton<GameDataManager>.instance.GetTextLanguage(110), MonoSingleton<GameDataManager>.instance._SkillPriceData[MonoSingleton<UserDataManager>.instance._UserInfo._LuckyLevel]._value, "Passive_4", (int)MonoSingleton<GameDataManager>.instance._LuckySkillData[MonoSingleton<UserDataManager>.instance._UserInfo._LuckyLevel]._Ulevel);
+        _ActiveSkillObj[0].SetBtnInfo(MonoSingleton<UserDataManager>.instance._UserInfo._BoosterLevel, MonoSingleton<GameDataManager>.instance.GetTextLanguage(100), MonoSingleton<GameDataManager>.instance._SkillPriceData[MonoSingleton<UserDataManager>.instance._UserInfo._BoosterLevel]._value, "Active_1", MonoSingleton<GameDataManager>.instance._BoosterSkillData[MonoSingleton<UserDataManager>.instance._UserInfo._BoosterLevel]._Ulevel);
+        _ActiveSkillObj[1].SetBtnInfo(MonoSingleton<UserDataManager>.instance._UserInfo._SlowLevel, MonoSingleton<GameDataManager>.instance.GetTextLanguage(105), MonoSingleton<GameDataManager>.instance._SkillPriceData[MonoSingleton<UserDataManager>.instance._UserInfo._SlowLevel]._value, "Active_2", MonoSingleton<GameDataManager>.instance._SlowSkillData[MonoSingleton<UserDataManager>.instance._UserInfo._SlowLevel]._Ulevel);
+        _PassiceSkillObj[0].SetBtnInfo(MonoSingleton<UserDataManager>.instance._UserInfo._TimeLevel, MonoSingleton<GameDataManager>.instance.GetTextLanguage(120), MonoSingleton<GameDataManager>.instance._SkillPriceData[MonoSingleton<UserDataManager>.instance._UserInfo._TimeLevel]._value, "Passive_1", MonoSingleton<GameDataManager>.instance._TimeSkillData[MonoSingleton<UserDataManager>.instance._UserInfo._TimeLevel]._Ulevel);
+        _PassiceSkillObj[1].SetBtnInfo(MonoSingleton<UserDataManager>.instance._UserInfo._BumperLevel, MonoSingleton<GameDataManager>.instance.GetTextLanguage(115), MonoSingleton<GameDataManager>.instance._SkillPriceData[MonoSingleton<UserDataManager>.instance._UserInfo._BumperLevel]._value, "Passive_2", MonoSingleton<GameDataManager>.instance._BumperSkillData[MonoSingleton<UserDataManager>.instance._UserInfo._BumperLevel]._Ulevel);
+        _PassiceSkillObj[2].SetBtnInfo(MonoSingleton<UserDataManager>.instance._UserInfo._MagnetLevel, MonoSingleton<GameDataManager>.instance.GetTextLanguage(125), MonoSingleton<GameDataManager>.instance._SkillPriceData[MonoSingleton<UserDataManager>.instance._UserInfo._MagnetLevel]._value, "Passive_3", MonoSingleton<GameDataManager>.instance._MagnetSkillData[MonoSingleton<UserDataManager>.instance._UserInfo._MagnetLevel]._Ulevel);
+        _PassiceSkillObj[3].SetBtnInfo(MonoSingleton<UserDataManager>.instance._UserInfo._LuckyLevel, MonoSingleton<GameDataManager>.instance.GetTextLanguage(110), MonoSingleton<GameDataManager>.instance._SkillPriceData[MonoSingleton<UserDataManager>.instance._UserInfo._LuckyLevel]._value, "Passive_4", MonoSingleton<GameDataManager>.instance._LuckySkillData[MonoSingleton<UserDataManager>.instance._UserInfo._LuckyLevel]._Ulevel);
 
         _KeyText.text = MonoSingleton<UserDataManager>.instance._UserInfo._KeyMoney + "";
         _KeyTextForX.text = MonoSingleton<UserDataManager>.instance._UserInfo._KeyMoney + "";
@@ -310,12 +310,12 @@ public class GaragePage : CPage
         _PassiceSkillObj[2]._NoLockObj.SetActive(!MonoSingleton<UserDataManager>.instance._UserInfo._IsMagnet);
         _PassiceSkillObj[3]._NoLockObj.SetActive(!MonoSingleton<UserDataManager>.instance._UserInfo._IsLucky);
 
-        _ActiveSkillObj[0].SetBtnInfo(MonoSingleton<UserDataManager>.instance._UserInfo._BoosterLevel, MonoSingleton<GameDataManager>.instance.GetTextLanguage(100), MonoSingleton<GameDataManager>.instance._SkillPriceData[MonoSingleton<UserDataManager>.instance._UserInfo._BoosterLevel]._value, "Active_1", (int)MonoSingleton<GameDataManager>.instance._BoosterSkillData[MonoSingleton<UserDataManager>.instance._UserInfo._BoosterLevel]._Ulevel);
-        _ActiveSkillObj[1].SetBtnInfo(MonoSingleton<UserDataManager>.instance._UserInfo._SlowLevel, MonoSingleton<GameDataManager>.instance.GetTextLanguage(105), MonoSingleton<GameDataManager>.instance._SkillPriceData[MonoSingleton<UserDataManager>.instance._UserInfo._SlowLevel]._value, "Active_2", (int)MonoSingleton<GameDataManager>.instance._SlowSkillData[MonoSingleton<UserDataManager>.instance._UserInfo._SlowLevel]._Ulevel);
-        _PassiceSkillObj[0].SetBtnInfo(MonoSingleton<UserDataManager>.instance._UserInfo._TimeLevel, MonoSingleton<GameDataManager>.instance.GetTextLanguage(120), MonoSingleton<GameDataManager>.instance._SkillPriceData[MonoSingleton<UserDataManager>.instance._UserInfo._TimeLevel]._value, "Passive_1", (int)MonoSingleton<GameDataManager>.instance._TimeSkillData[MonoSingleton<UserDataManager>.instance._UserInfo._TimeLevel]._Ulevel);
-        _PassiceSkillObj[1].SetBtnInfo(MonoSingleton<UserDataManager>.instance._UserInfo._BumperLevel, MonoSingleton<GameDataManager>.instance.GetTextLanguage(115), MonoSingleton<GameDataManager>.instance._SkillPriceData[MonoSingleton<UserDataManager>.instance._UserInfo._BumperLevel]._value, "Passive_2", (int)MonoSingleton<GameDataManager>.instance._BumperSkillData[MonoSingleton<UserDataManager>.instance._UserInfo._BumperLevel]._Ulevel);
-        _PassiceSkillObj[2].SetBtnInfo(MonoSingleton<UserDataManager>.instance._UserInfo._MagnetLevel, MonoSingleton<GameDataManager>.instance.GetTextLanguage(125), MonoSingleton<GameDataManager>.instance._SkillPriceData[MonoSingleton<UserDataManager>.instance._UserInfo._MagnetLevel]._value, "Passive_3", (int)MonoSingleton<GameDataManager>.instance._MagnetSkillData[MonoSingleton<UserDataManager>.instance._UserInfo._MagnetLevel]._Ulevel);
-        _PassiceSkillObj[3].SetBtnInfo(MonoSingleton<UserDataManager>.instance._UserInfo._LuckyLevel, MonoSingleton<GameDataManager>.instance.GetTextLanguage(110), MonoSingleton<GameDataManager>.instance._SkillPriceData[MonoSingleton<UserDataManager>.instance._UserInfo._LuckyLevel]._value, "Passive_4", (int)MonoSingleton<GameDataManager>.instance._LuckySkillData[MonoSingleton<UserDataManager>.instance._UserInfo._LuckyLevel]._Ulevel);
+        _ActiveSkillObj[0].SetBtnInfo(MonoSingleton<UserDataManager>.instance._UserInfo._BoosterLevel, MonoSingleton<GameDataManager>.instance.GetTextLanguage(100), MonoSingleton<GameDataManager>.instance._SkillPriceData[MonoSingleton<UserDataManager>.instance._UserInfo._BoosterLevel]._value, "Active_1", MonoSingleton<GameDataManager>.instance._BoosterSkillData[MonoSingleton<UserDataManager>.instance._UserInfo._BoosterLevel]._Ulevel);
+        _ActiveSkillObj[1].SetBtnInfo(MonoSingleton<UserDataManager>.instance._UserInfo._SlowLevel, MonoSingleton<GameDataManager>.instance.GetTextLanguage(105), MonoSingleton<GameDataManager>.instance._SkillPriceData[MonoSingleton<UserDataManager>.instance._UserInfo._SlowLevel]._value, "Active_2", MonoSingleton<GameDataManager>.instance._SlowSkillData[MonoSingleton<UserDataManager>.instance._UserInfo._SlowLevel]._Ulevel);
+        _PassiceSkillObj[0].SetBtnInfo(MonoSingleton<UserDataManager>.instance._UserInfo._TimeLevel, MonoSingleton<GameDataManager>.instance.GetTextLanguage(120), MonoSingleton<GameDataManager>.instance._SkillPriceData[MonoSingleton<UserDataManager>.instance._UserInfo._TimeLevel]._value, "Passive_1", MonoSingleton<GameDataManager>.instance._TimeSkillData[MonoSingleton<UserDataManager>.instance._UserInfo._TimeLevel]._Ulevel);
+        _PassiceSkillObj[1].SetBtnInfo(MonoSingleton<UserDataManager>.instance._UserInfo._BumperLevel, MonoSingleton<GameDataManager>.instance.GetTextLanguage(115), MonoSingleton<GameDataManager>.instance._SkillPriceData[MonoSingleton<UserDataManager>.instance._UserInfo._BumperLevel]._value, "Passive_2", MonoSingleton<GameDataManager>.instance._BumperSkillData[MonoSingleton<UserDataManager>.instance._UserInfo._BumperLevel]._Ulevel);
+        _PassiceSkillObj[2].SetBtnInfo(MonoSingleton<UserDataManager>.instance._UserInfo._MagnetLevel, MonoSingleton<GameDataManager>.instance.GetTextLanguage(125), MonoSingleton<GameDataManager>.instance._SkillPriceData[MonoSingleton<UserDataManager>.instance._UserInfo._MagnetLevel]._value, "Passive_3", MonoSingleton<GameDataManager>.instance._MagnetSkillData[MonoSingleton<UserDataManager>.instance._UserInfo._MagnetLevel]._Ulevel);
+        _PassiceSkillObj[3].SetBtnInfo(MonoSingleton<UserDataManager>.instance._UserInfo._LuckyLevel, MonoSingleton<GameDataManager>.instance.GetTextLanguage(110), MonoSingleton<GameDataManager>.instance._SkillPriceData[MonoSingleton<UserDataManager>.instance._UserInfo._LuckyLevel]._value, "Passive_4", MonoSingleton<GameDataManager>.instance._LuckySkillData[MonoSingleton<UserDataManager>.instance._UserInfo._LuckyLevel]._Ulevel);
 
         _KeyText.text = MonoSingleton<UserDataManager>.instance._UserInfo._KeyMoney + "";
         _KeyTextForX.text = MonoSingleton<UserDataManager>.instance._UserInfo._KeyMoney + "";
@@ -469,30 +469,30 @@ public class GaragePage : CPage
     {
         if(IsLock == true)
         {
-            int _val = 0;
+            int _unlockStage = 0;
 
             switch (type)
             {
                 case SKILLTYPE.TIME:
-                    _val = 15;
+                    _unlockStage = 15;
                     break;
                 case SKILLTYPE.BUMPER:
-                    _val = 25;
+                    _unlockStage = 25;
                     break;
                 case SKILLTYPE.LUCKY:
-                    _val = 20;
+                    _unlockStage = 20;
                     break;
                 case SKILLTYPE.MAGNET:
-                    _val = 10;
+                    _unlockStage = 10;
                     break;
                 case SKILLTYPE.BOOSTER:
                 case SKILLTYPE.SLOW:
                 case SKILLTYPE.BOOSTER_SLOW:
-                    _val = 4;
+                    _unlockStage = 4;
                     break;
             }
 
-            string _tempStr = string.Format(MonoSingleton<GameDataManager>.instance.GetTextLanguage(716), _val.ToString());
+            string _tempStr = string.Format(MonoSingleton<GameDataManager>.instance.GetTextLanguage(716), _unlockStage.ToString());
 
             MonoSingleton<GameDataManager>.instance.SetTextLanguage(_ToastTxt_1, _tempStr);
             MonoSingleton<GameDataManager>.instance.SetTextLanguage(_ToastTxt_2, _tempStr);
@@ -758,20 +758,20 @@ public class GaragePage : CPage
 
         if(MonoSingleton<UserDataManager>.instance._UserInfo._IsBuyToyCar == false)
         {
-            _CarSelectList[0].spriteName = "car_check_on";
-            _CarSelectList[1].spriteName = "car_check_lock";
-            _CarSelectList[1].gameObject.GetComponent<BoxCollider>().enabled = false;
+            _CarSelectList[(int)CarNum.BASIC_CAR].spriteName = "car_check_on";
+            _CarSelectList[(int)CarNum.TOY_CAR].spriteName = "car_check_lock";
+            _CarSelectList[(int)CarNum.TOY_CAR].gameObject.GetComponent<BoxCollider>().enabled = false;
 
-            _CarObjList[1].transform.localScale = new Vector3(0.4f, 0.4f, 0.4f);
-            _CarObjList[1].GetComponent<Testrotation>()._IsLightOn = false;
+            _CarObjList[(int)CarNum.TOY_CAR].transform.localScale = new Vector3(0.4f, 0.4f, 0.4f);
+            _CarObjList[(int)CarNum.TOY_CAR].GetComponent<Testrotation>()._IsLightOn = false;
             _ToyCarBtnObj.SetActive(true);
         }
         else
         {
-            _CarSelectList[1].gameObject.GetComponent<BoxCollider>().enabled = true;
+            _CarSelectList[(int)CarNum.TOY_CAR].gameObject.GetComponent<BoxCollider>().enabled = true;
 
-            _CarObjList[1].transform.localScale = new Vector3(0.55f, 0.55f, 0.55f);
-            _CarObjList[1].GetComponent<Testrotation>()._IsLightOn = true;
+            _CarObjList[(int)CarNum.TOY_CAR].transform.localScale = new Vector3(0.55f, 0.55f, 0.55f);
+            _CarObjList[(int)CarNum.TOY_CAR].GetComponent<Testrotation>()._IsLightOn = true;
             _ToyCarBtnObj.SetActive(false);
 
             _CarSelectList[MonoSingleton<UserDataManager>.instance._UserInfo._CurCarNum].spriteName = "car_check_on";
@@ -829,8 +829,8 @@ public class GaragePage : CPage
 
     public void BuyCarReady()
     {
-        GameObject garagePopupRes = Resources.Load("Prefabs/UI/NewCarPPopup") as GameObject;
-        GameObject garagePopupobj = GameObject.Instantiate(garagePopupRes);
+        GameObject newCarPopupRes = Resources.Load("Prefabs/UI/NewCarPPopup") as GameObject;
+        GameObject newCarPopupObj = GameObject.Instantiate(newCarPopupRes);
     }
     public void BuyCar(bool beshort)
     {
@@ -854,11 +854,11 @@ public class GaragePage : CPage
                 _CarSelectList[i].spriteName = "car_check_off";
             }
 
-            _CarSelectList[1].gameObject.GetComponent<BoxCollider>().enabled = true;
+            _CarSelectList[(int)CarNum.TOY_CAR].gameObject.GetComponent<BoxCollider>().enabled = true;
 
-            _CarObjList[1].GetComponent<Testrotation>()._IsLightOn = true;
+            _CarObjList[(int)CarNum.TOY_CAR].GetComponent<Testrotation>()._IsLightOn = true;
 
-            _CarObjList[1].GetComponent<TweenScale>().enabled = true;
+            _CarObjList[(int)CarNum.TOY_CAR].GetComponent<TweenScale>().enabled = true;
 
             _EffForToyCarBuy.SetActive(true);
 

@@ -218,7 +218,7 @@ public class UserDataManager : MonoSingleton<UserDataManager>
         this._UserInfo._IsShowPoster = false;
         this._UserInfo._IsShowTools = false;
 
-        this._UserInfo._CurCarNum = 0;
+        this._UserInfo._CurCarNum = (int)CarNum.BASIC_CAR;
         this._UserInfo._IsBuyToyCar = false;
 
         MonoSingleton<GameInfoManager>.instance._GNS = GoogleNetworkState.LOAD_INITSUCCESS;
@@ -482,10 +482,10 @@ public class UserDataManager : MonoSingleton<UserDataManager>
         if (userinfo._IsClear)
         {
             this._UserInfo._ClearStageCnt++;
-            this._UserInfo._LStageInfo[(int)userinfo._Stage - 1]._IsClear = true;
+            this._UserInfo._LStageInfo[userinfo._Stage - 1]._IsClear = true;
 
             if (userinfo._Stage > this._UserInfo._LastStage)
-                this._UserInfo._LastStage = (int)userinfo._Stage;
+                this._UserInfo._LastStage = userinfo._Stage;
         }
         else
         {
@@ -506,10 +506,10 @@ public class UserDataManager : MonoSingleton<UserDataManager>
 
         if (MonoSingleton<GameInfoManager>.instance._GameMode == GameMode.STAGE)
         {
-            if (this._UserInfo._LStageInfo[(int)userinfo._Stage - 1]._MaxScore < userinfo._Score)
+            if (this._UserInfo._LStageInfo[userinfo._Stage - 1]._MaxScore < userinfo._Score)
             {
-                int temp = userinfo._Score - this._UserInfo._LStageInfo[(int)userinfo._Stage - 1]._MaxScore;
-                this._UserInfo._LStageInfo[(int)userinfo._Stage - 1]._MaxScore = userinfo._Score;
+                int temp = userinfo._Score - this._UserInfo._LStageInfo[userinfo._Stage - 1]._MaxScore;
+                this._UserInfo._LStageInfo[userinfo._Stage - 1]._MaxScore = userinfo._Score;
 
                 this._UserInfo._TotalScore += temp;
 
@@ -527,11 +527,11 @@ public class UserDataManager : MonoSingleton<UserDataManager>
         MonoSingleton<LocalDatabase>.instance.SetUserData();
     }
 
-    public void RenewalUserInfoForMulti(bool value)
+    public void RenewalUserInfoForMulti(bool win)
     {
         MultiUserInfo userinfo = MonoSingleton<GameInfoManager>.instance._TempMultiUserInfo;
 
-        if (value)
+        if (win)
         {
             this._UserInfo._WinCnt++;
             this._UserInfo._WinningStreak++;

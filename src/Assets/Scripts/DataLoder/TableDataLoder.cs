@@ -458,7 +458,7 @@ public class TableDataLoder : MonoSingleton<TableDataLoder>
        int ulevel = 0;
        for (int i = 0; i < cnt; i++)
        {
-            SkillData _SkillData = new SkillData();
+            SkillData _Booster = new SkillData();
             SkillData _Slow = new SkillData();
             SkillData _time = new SkillData();
             SkillData _Bumper = new SkillData();
@@ -477,10 +477,10 @@ public class TableDataLoder : MonoSingleton<TableDataLoder>
              price = Convert.ToInt32(table[i]["price"]);
              ulevel = Convert.ToInt32(table[i]["ulevel"]);
 
-            _SkillData._level = level;
-            _SkillData._fvalue = booster;
-            _SkillData._index = index;
-            _SkillData._Ulevel = ulevel;
+            _Booster._level = level;
+            _Booster._fvalue = booster;
+            _Booster._index = index;
+            _Booster._Ulevel = ulevel;
 
             _Slow._level = level;
             _Slow._fvalue = slow;
@@ -512,7 +512,7 @@ public class TableDataLoder : MonoSingleton<TableDataLoder>
             _SkillPrice._value = price;
 
            MonoSingleton<GameDataManager>.instance._SkillPriceData.Add(level, _SkillPrice);
-           MonoSingleton<GameDataManager>.instance._BoosterSkillData.Add(level, _SkillData);
+           MonoSingleton<GameDataManager>.instance._BoosterSkillData.Add(level, _Booster);
            MonoSingleton<GameDataManager>.instance._SlowSkillData.Add(level, _Slow);
            MonoSingleton<GameDataManager>.instance._TimeSkillData.Add(level, _time);
            MonoSingleton<GameDataManager>.instance._BumperSkillData.Add(level, _Bumper);

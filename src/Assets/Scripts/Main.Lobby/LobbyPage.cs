@@ -267,53 +267,53 @@ public class LobbyPage : CPage {
 			MonoSingleton<GameDataManager>.instance.SetTextLanguage(_ReviewPopupYESTxt, 704);
 
 			int lastPlayStage = MonoSingleton<UserDataManager>.instance.GetUserLastStage();
-			int temp = 0;
+			int reviewMark = 0;
 			if(lastPlayStage >= 95)
 			{
-				temp = 95;
+				reviewMark = 95;
 			}
 			else if(lastPlayStage >= 85)
 			{
-				temp = 85;
+				reviewMark = 85;
 			}
 			else if(lastPlayStage >= 75)
 			{
-				temp = 75;
+				reviewMark = 75;
 			}
 			else if(lastPlayStage >= 65)
 			{
-				temp = 65;
+				reviewMark = 65;
 			}
 			else if(lastPlayStage >= 55)
 			{
-				temp = 55;
+				reviewMark = 55;
 			}
 			else if(lastPlayStage >= 45)
 			{
-				temp = 45;
+				reviewMark = 45;
 			}
 			else if(lastPlayStage >= 35)
 			{
-				temp = 35;
+				reviewMark = 35;
 			}
 			else if(lastPlayStage >= 25)
 			{
-				temp = 25;
+				reviewMark = 25;
 			}
 			else if(lastPlayStage >= 15)
 			{
-				temp = 15;
+				reviewMark = 15;
 			}
 			else if(lastPlayStage >= 5)
 			{
-				temp = 5;
+				reviewMark = 5;
 			}
 
-			if (MonoSingleton<LocalDatabase>.instance.IsGetReviewReward < temp)
+			if (MonoSingleton<LocalDatabase>.instance.IsGetReviewReward < reviewMark)
 			{
 				_ReviewPopup.SetActive(true);
 				MonoSingleton<GameInfoManager>.instance._IsActive = true;
-				MonoSingleton<LocalDatabase>.instance.IsGetReviewReward = temp;
+				MonoSingleton<LocalDatabase>.instance.IsGetReviewReward = reviewMark;
 			}
 		}
 	}

@@ -98,7 +98,7 @@ public class AI_Item : AI_Enemy {
 			{
 				if( Vector3.Distance ( _gameManagerInstance._PlayerTrans.position, Trans.position ) < _gameManagerInstance._MagnetDistance )
 				{
-					base.transform.position += ( _gameManagerInstance._PlayerTrans.position - Trans.position ).normalized * temp_deltaTime * 15f;
+					transform.position += ( _gameManagerInstance._PlayerTrans.position - Trans.position ).normalized * temp_deltaTime * 15f;
 				}
 			}
 		}
@@ -109,7 +109,6 @@ public class AI_Item : AI_Enemy {
 		for (;;)
 		{
 			float temp_deltaTime = Time.deltaTime;
-			Vector3 curpos = Trans.position;
 			
 			currentSpeed += acceleration;
 			currentSpeed = Mathf.Min(currentSpeed, maxspeeed);

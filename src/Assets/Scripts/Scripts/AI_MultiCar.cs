@@ -52,11 +52,11 @@ public class AI_MultiCar : MonoBehaviour {
 	{
 		if ( _gameManagerInstance._IsMultiStart )
 		{
-			float timeSinceLastUpdate = (Time.time - _lastUpdateTime) / _timePerUpdate;
+			float lerpFraction = (Time.time - _lastUpdateTime) / _timePerUpdate;
 
-			if(timeSinceLastUpdate <= 1)
+			if(lerpFraction <= 1)
 			{
-				_Trans.position = Vector3.Lerp(_startPos, _destinationPos, timeSinceLastUpdate);
+				_Trans.position = Vector3.Lerp(_startPos, _destinationPos, lerpFraction);
 			}
 			else
 			{

@@ -5,6 +5,4 @@ public class CListViewItem
     public int m_Index;
     public GameObject m_GameObject;
 
-
-    public CListViewItem() { }
 }

@@ -34,7 +34,7 @@ public class MainTitle : CPage
     public UILabel _ToastTxt_2;
 
     bool _IsFirstMain = true;
-    float temp_h = 22.83877f;
+    float _EarthHeight = 22.83877f;
 
     void OnEnable()
     {
@@ -94,7 +94,7 @@ public class MainTitle : CPage
         _TitleLogoTweenPosition.ResetToBeginning();
 
         _EarthObjTweenPosition.from = new Vector3(-11.52448f, -8.0f, 17.06f);
-        _EarthObjTweenPosition.to = new Vector3(-11.52448f, temp_h, 17.06f);
+        _EarthObjTweenPosition.to = new Vector3(-11.52448f, _EarthHeight, 17.06f);
         _EarthObjTweenPosition.delay = 0.5f;
         _EarthObjTweenPosition.ResetToBeginning();
 
@@ -165,7 +165,7 @@ public class MainTitle : CPage
         _TitleLogoTweenPosition.ResetToBeginning();
 
         _EarthObjTweenPosition.from = new Vector3(-11.52448f, -2.0f, 17.06f);
-        _EarthObjTweenPosition.to = new Vector3(-11.52448f, temp_h, 17.06f);
+        _EarthObjTweenPosition.to = new Vector3(-11.52448f, _EarthHeight, 17.06f);
         _EarthObjTweenPosition.delay = 0;
         _EarthObjTweenPosition.duration = 0.1f;
         _EarthObjTweenPosition.ResetToBeginning();
@@ -228,7 +228,7 @@ public class MainTitle : CPage
         _TitleLogoTweenPosition.ResetToBeginning();
 
         _EarthObjTweenPosition.to = new Vector3(-11.52448f, -8.0f, 17.06f);
-        _EarthObjTweenPosition.from = new Vector3(-11.52448f, temp_h, 17.06f);
+        _EarthObjTweenPosition.from = new Vector3(-11.52448f, _EarthHeight, 17.06f);
         _EarthObjTweenPosition.delay = 0;
         _EarthObjTweenPosition.duration = 0.2f;
         _EarthObjTweenPosition.ResetToBeginning();
@@ -285,7 +285,7 @@ public class MainTitle : CPage
         _TitleLogoTweenPosition.ResetToBeginning();
 
         _EarthObjTweenPosition.to = new Vector3(-11.52448f, -8.0f, 17.06f);
-        _EarthObjTweenPosition.from = new Vector3(-11.52448f, temp_h, 17.06f);
+        _EarthObjTweenPosition.from = new Vector3(-11.52448f, _EarthHeight, 17.06f);
         _EarthObjTweenPosition.delay = 0;
         _EarthObjTweenPosition.duration = 0.7f;
         _EarthObjTweenPosition.ResetToBeginning();
@@ -353,7 +353,7 @@ public class MainTitle : CPage
         _TitleLogoTweenPosition.ResetToBeginning();
 
         _EarthObjTweenPosition.to = new Vector3(-11.52448f, -8.0f, 17.06f);
-        _EarthObjTweenPosition.from = new Vector3(-11.52448f, temp_h, 17.06f);
+        _EarthObjTweenPosition.from = new Vector3(-11.52448f, _EarthHeight, 17.06f);
         _EarthObjTweenPosition.delay = 0;
         _EarthObjTweenPosition.ResetToBeginning();
 
@@ -404,7 +404,7 @@ public class MainTitle : CPage
         _TitleLogoTweenPosition.ResetToBeginning();
 
         _EarthObjTweenPosition.from = new Vector3(-11.52448f, -8.0f, 17.06f);
-        _EarthObjTweenPosition.to = new Vector3(-11.52448f, temp_h, 17.06f);
+        _EarthObjTweenPosition.to = new Vector3(-11.52448f, _EarthHeight, 17.06f);
         _EarthObjTweenPosition.delay = 0.5f;
         _EarthObjTweenPosition.ResetToBeginning();
 
