@@ -113,7 +113,7 @@ public class GaragePopup : MonoSingleton<GaragePopup>
 
         _SkillType = type;
 
-        bool block = false;
+        bool isMaxLevel = false;
 
         switch (_SkillType)
         {
@@ -130,7 +130,7 @@ public class GaragePopup : MonoSingleton<GaragePopup>
                 MonoSingleton<GameDataManager>.instance.SetTextLanguage(_FunctionText, 102);
                 if (MonoSingleton<UserDataManager>.instance._UserInfo._BoosterLevel == 10)
                 {
-                    block = true;
+                    isMaxLevel = true;
                     MonoSingleton<GameDataManager>.instance.SetTextLanguage(_InfoValueText, 104, MonoSingleton<GameDataManager>.instance._BoosterSkillData[MonoSingleton<UserDataManager>.instance._UserInfo._BoosterLevel]._fvalue);
                 }
                 else
@@ -156,7 +156,7 @@ public class GaragePopup : MonoSingleton<GaragePopup>
                 MonoSingleton<GameDataManager>.instance.SetTextLanguage(_FunctionText, 117);
                 if (MonoSingleton<UserDataManager>.instance._UserInfo._BumperLevel == 10)
                 {
-                    block = true;
+                    isMaxLevel = true;
                     MonoSingleton<GameDataManager>.instance.SetTextLanguage(_InfoValueText, 104, MonoSingleton<GameDataManager>.instance._BumperSkillData[MonoSingleton<UserDataManager>.instance._UserInfo._BumperLevel]._ivalue);
                 }
                 else
@@ -182,7 +182,7 @@ public class GaragePopup : MonoSingleton<GaragePopup>
                 MonoSingleton<GameDataManager>.instance.SetTextLanguage(_FunctionText, 112);
                 if (MonoSingleton<UserDataManager>.instance._UserInfo._LuckyLevel == 10)
                 {
-                    block = true;
+                    isMaxLevel = true;
                     MonoSingleton<GameDataManager>.instance.SetTextLanguage(_InfoValueText, 104, MonoSingleton<GameDataManager>.instance._LuckySkillData[MonoSingleton<UserDataManager>.instance._UserInfo._LuckyLevel]._ivalue);
                 }
                 else
@@ -208,7 +208,7 @@ public class GaragePopup : MonoSingleton<GaragePopup>
                 MonoSingleton<GameDataManager>.instance.SetTextLanguage(_FunctionText, 127);
                 if (MonoSingleton<UserDataManager>.instance._UserInfo._MagnetLevel == 10)
                 {
-                    block = true;
+                    isMaxLevel = true;
                     MonoSingleton<GameDataManager>.instance.SetTextLanguage(_InfoValueText, 104, MonoSingleton<GameDataManager>.instance._MagnetSkillData[MonoSingleton<UserDataManager>.instance._UserInfo._MagnetLevel]._fvalue);
                 }
                 else
@@ -234,7 +234,7 @@ public class GaragePopup : MonoSingleton<GaragePopup>
                 MonoSingleton<GameDataManager>.instance.SetTextLanguage(_FunctionText, 107);
                 if (MonoSingleton<UserDataManager>.instance._UserInfo._SlowLevel == 10)
                 {
-                    block = true;
+                    isMaxLevel = true;
                     MonoSingleton<GameDataManager>.instance.SetTextLanguage(_InfoValueText, 104, MonoSingleton<GameDataManager>.instance._SlowSkillData[MonoSingleton<UserDataManager>.instance._UserInfo._SlowLevel]._fvalue);
                 }
                 else
@@ -260,7 +260,7 @@ public class GaragePopup : MonoSingleton<GaragePopup>
                 MonoSingleton<GameDataManager>.instance.SetTextLanguage(_FunctionText, 122);
                 if (MonoSingleton<UserDataManager>.instance._UserInfo._TimeLevel == 10)
                 {
-                    block = true;
+                    isMaxLevel = true;
                     MonoSingleton<GameDataManager>.instance.SetTextLanguage(_InfoValueText, 104, MonoSingleton<GameDataManager>.instance._TimeSkillData[MonoSingleton<UserDataManager>.instance._UserInfo._TimeLevel]._fvalue);
                 }
                 else
@@ -277,7 +277,7 @@ public class GaragePopup : MonoSingleton<GaragePopup>
                 break;
         }
 
-        if (block)
+        if (isMaxLevel)
         {
             _MaxLevelTxt.text = "MAX LEVEL";
             _MaxSpriteObj.SetActive(true);

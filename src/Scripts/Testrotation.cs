@@ -38,7 +38,7 @@ public class Testrotation : MonoBehaviour {
 
 	public Transform _TwistEff;
 
-	float MaxBrightness = 7.861966f;
+	float MaxLightZ = 7.861966f;
 	float BdifferenceVlaue = 0.35f;
 	float ZdifferenceVlaue = 10.723931f;
 
@@ -442,18 +442,18 @@ public class Testrotation : MonoBehaviour {
 				_RHLFlare.brightness = 0.05f;
 			}
 			
-			if(_LHLTrans.position.z >= 7.861966f){
+			if(_LHLTrans.position.z >= MaxLightZ){
 				_LHLFlare.brightness = 0.4f;
 			}
 			
-			if(_RHLTrans.position.z >= 7.861966f){
+			if(_RHLTrans.position.z >= MaxLightZ){
 				_RHLFlare.brightness = 0.4f;
 			}
 			
-			_LHLFlare.brightness = (MaxBrightness - _LHLTrans.position.z)
+			_LHLFlare.brightness = (MaxLightZ - _LHLTrans.position.z)
 				* BdifferenceVlaue / ZdifferenceVlaue ;
 			
-			_RHLFlare.brightness = (MaxBrightness - _RHLTrans.position.z)
+			_RHLFlare.brightness = (MaxLightZ - _RHLTrans.position.z)
 				* BdifferenceVlaue / ZdifferenceVlaue ;
 		}
 	}
@@ -714,8 +714,6 @@ public class Testrotation : MonoBehaviour {
 
 	void SetTweenForVibe( TweenPosition _tweenposition , Vector3 startpos ){
 		_tweenposition.from = startpos;
-		Vector3 t_toPos = startpos;
-		_tweenposition.from = t_toPos;
 		_tweenposition.to = startpos;
 		_tweenposition.duration = 2f;
 		_tweenposition.style = UITweener.Style.Once;

@@ -93,7 +93,7 @@ public class TitleObj : MonoBehaviour
 		while(true)
 		{
 			temp_Time = Time.smoothDeltaTime;
-			temp_color.a = Mathf.Lerp(temp_color.a, (float)temp_a, 0.5f * temp_Time);
+			temp_color.a = Mathf.Lerp(temp_color.a, temp_a, 0.5f * temp_Time);
 			for(int i=0; i< _mMeshrenderer.Count; i++)
 			{
 				_mMeshrenderer[i].material.color = temp_color;

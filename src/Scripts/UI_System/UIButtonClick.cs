@@ -37,7 +37,7 @@ public class UIButtonClick : MonoBehaviour
     private Transform _transform;
     private Vector3 _originalScale;
     private Vector3 _startScale;
-    private System.Collections.IEnumerator _scaleAni;
+    private IEnumerator _scaleAni;
     private static Vector3 _upScale = new Vector3(1f, 1f, 1f);
     private static Vector3 _downScale = new Vector3(0.8f, 0.8f, 1f);
     private static Vector3 _bigScale = new Vector3(1.2f, 1.2f, 1.2f);
@@ -90,7 +90,7 @@ public class UIButtonClick : MonoBehaviour
         _transform.localScale = _originalScale;
     }
 
-    System.Collections.IEnumerator AniDown()
+    IEnumerator AniDown()
     {
         if (null != _ButtonTex)
         {
@@ -146,7 +146,7 @@ public class UIButtonClick : MonoBehaviour
 		_UpAndDownObj.GetComponent<CheckAnimation>().SetActiveFalse();
 	}
 
-    System.Collections.IEnumerator AniUp()
+    IEnumerator AniUp()
     {
         if (null != _ButtonTex)
         {

@@ -20,8 +20,8 @@ public class SoundManager : MonoSingleton<SoundManager>
     public AudioClip[] _CommonEffClip;
     public AudioClip[] _PrologueClip;
 
-    private bool _Is1 = false;
-    private bool _Is2 = false;
+    private bool _IsEfmPaused = false;
+    private bool _IsEfmResumed = false;
 
     float BGM_MaxVolume = 0.75f;
 
@@ -78,11 +78,11 @@ public class SoundManager : MonoSingleton<SoundManager>
         {
             if (MonoSingleton<GameInfoManager>.instance._IsPause)
             {
-                if (!_Is1)
+                if (!_IsEfmPaused)
                 {
                     _EfmStorage.Pause();
-                    _Is1 = true;
-                    _Is2 = false;
+                    _IsEfmPaused = true;
+                    _IsEfmResumed = false;
                     
                 }
 
@@ -97,11 +97,11 @@ public class SoundManager : MonoSingleton<SoundManager>
             }
             else
             {
-                if (!_Is2)
+                if (!_IsEfmResumed)
                 {
                     _EfmStorage.Play();
-                    _Is2 = true;
-                    _Is1 = false;
+                    _IsEfmResumed = true;
+                    _IsEfmPaused = false;
                 }
 
                 if (BGM_MaxVolume != 0.0f)

@@ -27,17 +27,17 @@ public class GarageManager : MonoBehaviour
 	void OnEnable()
 	{
 		for(int i = 0; i < _LJunk.Count; i++ ) _LJunk[i].SetActive(false);
-		SetFurniture(MonoSingleton<UserDataManager>.instance._UserInfo._IsDoor,MonoSingleton<UserDataManager>.instance._UserInfo._IsShowDoor, 0);
-		SetFurniture(MonoSingleton<UserDataManager>.instance._UserInfo._IsChar,MonoSingleton<UserDataManager>.instance._UserInfo._IsShowChar, 1);
-		SetFurniture(MonoSingleton<UserDataManager>.instance._UserInfo._IsArcade,MonoSingleton<UserDataManager>.instance._UserInfo._IsShowArcade, 2);
-		SetFurniture(MonoSingleton<UserDataManager>.instance._UserInfo._IsFlower,MonoSingleton<UserDataManager>.instance._UserInfo._IsShowFlower, 3);
-		SetFurniture(MonoSingleton<UserDataManager>.instance._UserInfo._IsRcone,MonoSingleton<UserDataManager>.instance._UserInfo._IsShowRcone, 4);
-		SetFurniture(MonoSingleton<UserDataManager>.instance._UserInfo._IsLadder,MonoSingleton<UserDataManager>.instance._UserInfo._IsShowLadder, 5);
-		SetFurniture(MonoSingleton<UserDataManager>.instance._UserInfo._IsScooter,MonoSingleton<UserDataManager>.instance._UserInfo._IsShowScooter, 6);
-		SetFurniture(MonoSingleton<UserDataManager>.instance._UserInfo._IsClock,MonoSingleton<UserDataManager>.instance._UserInfo._IsShowClock, 7);
-		SetFurniture(MonoSingleton<UserDataManager>.instance._UserInfo._IsChair,MonoSingleton<UserDataManager>.instance._UserInfo._IsShowChair, 8);
-		SetFurniture(MonoSingleton<UserDataManager>.instance._UserInfo._IsPoster,MonoSingleton<UserDataManager>.instance._UserInfo._IsShowPoster, 9);
-		SetFurniture(MonoSingleton<UserDataManager>.instance._UserInfo._IsTools,MonoSingleton<UserDataManager>.instance._UserInfo._IsShowTools, 10);
+		SetFurniture(MonoSingleton<UserDataManager>.instance._UserInfo._IsDoor,MonoSingleton<UserDataManager>.instance._UserInfo._IsShowDoor, (int)GARAGE_FURNITURE.DOOR);
+		SetFurniture(MonoSingleton<UserDataManager>.instance._UserInfo._IsChar,MonoSingleton<UserDataManager>.instance._UserInfo._IsShowChar, (int)GARAGE_FURNITURE.CHAR);
+		SetFurniture(MonoSingleton<UserDataManager>.instance._UserInfo._IsArcade,MonoSingleton<UserDataManager>.instance._UserInfo._IsShowArcade, (int)GARAGE_FURNITURE.ARCADE);
+		SetFurniture(MonoSingleton<UserDataManager>.instance._UserInfo._IsFlower,MonoSingleton<UserDataManager>.instance._UserInfo._IsShowFlower, (int)GARAGE_FURNITURE.FLOWER);
+		SetFurniture(MonoSingleton<UserDataManager>.instance._UserInfo._IsRcone,MonoSingleton<UserDataManager>.instance._UserInfo._IsShowRcone, (int)GARAGE_FURNITURE.RCONE);
+		SetFurniture(MonoSingleton<UserDataManager>.instance._UserInfo._IsLadder,MonoSingleton<UserDataManager>.instance._UserInfo._IsShowLadder, (int)GARAGE_FURNITURE.LADDER);
+		SetFurniture(MonoSingleton<UserDataManager>.instance._UserInfo._IsScooter,MonoSingleton<UserDataManager>.instance._UserInfo._IsShowScooter, (int)GARAGE_FURNITURE.SCOOTER);
+		SetFurniture(MonoSingleton<UserDataManager>.instance._UserInfo._IsClock,MonoSingleton<UserDataManager>.instance._UserInfo._IsShowClock, (int)GARAGE_FURNITURE.CLOCK);
+		SetFurniture(MonoSingleton<UserDataManager>.instance._UserInfo._IsChair,MonoSingleton<UserDataManager>.instance._UserInfo._IsShowChair, (int)GARAGE_FURNITURE.CHAIR);
+		SetFurniture(MonoSingleton<UserDataManager>.instance._UserInfo._IsPoster,MonoSingleton<UserDataManager>.instance._UserInfo._IsShowPoster, (int)GARAGE_FURNITURE.POSTER);
+		SetFurniture(MonoSingleton<UserDataManager>.instance._UserInfo._IsTools,MonoSingleton<UserDataManager>.instance._UserInfo._IsShowTools, (int)GARAGE_FURNITURE.TOOLS);
 
 		ShowTimeAboutFurniture();
 	}
@@ -158,8 +158,6 @@ public class GarageManager : MonoBehaviour
 	void SetTweenForVibe(TweenPosition _tweenposition, Vector3 startpos)
 	{
 		_tweenposition.from = startpos;
-		Vector3 from = startpos; 
-		_tweenposition.from = from;
 		_tweenposition.to = startpos;
 		_tweenposition.duration = 0.2f;
 		_tweenposition.style = UITweener.Style.Once;

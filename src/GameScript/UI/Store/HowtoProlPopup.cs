@@ -76,7 +76,7 @@ public class HowtoProlPopup : MonoBehaviour
 		{
 		case "PrologueBtn_2" :
 			_PrologueScreen.SetActive(true);
-			GameObject temp_PrologueObj = Instantiate(_ProloguePopup) as GameObject;
+			GameObject temp_PrologueObj = Instantiate(_ProloguePopup);
 			temp_PrologueObj.transform.localPosition = new Vector3(-31.07f, 0.0f, 0.0f); 
 			
 			if(GameObject.Find("TUtorial_Full(Clone)") != null)
@@ -88,7 +88,7 @@ public class HowtoProlPopup : MonoBehaviour
 			
 		case "HowToBtn_2" :
 			_PrologueScreen.SetActive(false);
-			GameObject temp_TutorialObj = Instantiate(_TutorialPopup) as GameObject;
+			GameObject temp_TutorialObj = Instantiate(_TutorialPopup);
 			temp_TutorialObj.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f); 
 			
 			if(GameObject.Find("Prologue(Clone)") != null)
@@ -109,7 +109,7 @@ public class HowtoProlPopup : MonoBehaviour
 		{
 		case "PrologueBtn_2" :
 			_PrologueScreen.SetActive(true);
-			GameObject temp_PrologueObj = Instantiate(_ProloguePopup) as GameObject;
+			GameObject temp_PrologueObj = Instantiate(_ProloguePopup);
 			temp_PrologueObj.transform.localPosition = new Vector3(-31.07f, 0.0f, 0.0f); 
 			
 			if(GameObject.Find("TUtorial_Full(Clone)") != null)
@@ -120,7 +120,7 @@ public class HowtoProlPopup : MonoBehaviour
 			break;
 		case "HowToBtn_2" :
 			_PrologueScreen.SetActive(false);
-			GameObject temp_TutorialObj = Instantiate(_TutorialPopup) as GameObject;
+			GameObject temp_TutorialObj = Instantiate(_TutorialPopup);
 			temp_TutorialObj.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f); 
 			
 			if(GameObject.Find("Prologue(Clone)") != null)

@@ -11,7 +11,7 @@ public class LanguagePopup : MonoBehaviour {
 	public UILabel _ChangeBtnTxt;
 	public UICenterOnChild _CenterC;
 	public UILanguageView _LangUI;
-	public SpringPanel temp_Sp;
+	public SpringPanel _SpringPanel;
 
 	static Color Sel_Color = new Color(0, 0.45f, 0.874f, 1f);
 
@@ -117,46 +117,46 @@ public class LanguagePopup : MonoBehaviour {
 
 	public void CancelBtn()
 	{
-		temp_Sp._isForce = true;
+		_SpringPanel._isForce = true;
 		switch (MonoSingleton<GameInfoManager>.instance._Language) {
 		case LANGUAGE.DEFULT:
-			temp_Sp._posX = 0;
+			_SpringPanel._posX = 0;
 			break;
 		case LANGUAGE.KOR:
-			temp_Sp._posX = 1;
+			_SpringPanel._posX = 1;
 			break;
 		case LANGUAGE.ENG:
-			temp_Sp._posX = 15;
+			_SpringPanel._posX = 15;
 			break;
 		case LANGUAGE.CHI:
-			temp_Sp._posX = 15;
+			_SpringPanel._posX = 15;
 			break;
 		case LANGUAGE.ZHO:
-			temp_Sp._posX = 44;
+			_SpringPanel._posX = 44;
 			break;
 		case LANGUAGE.ITA:
-			temp_Sp._posX = 142;
+			_SpringPanel._posX = 142;
 			break;
 		case LANGUAGE.SPA:
-			temp_Sp._posX = 240;
+			_SpringPanel._posX = 240;
 			break;
 		case LANGUAGE.POR:
-			temp_Sp._posX = 338;
+			_SpringPanel._posX = 338;
 			break;
 		case LANGUAGE.RUS:
-			temp_Sp._posX = 436;
+			_SpringPanel._posX = 436;
 			break;
 		case LANGUAGE.IND:
-			temp_Sp._posX = 661;
+			_SpringPanel._posX = 661;
 			break;
 		case LANGUAGE.JPN:
-			temp_Sp._posX = 661;
+			_SpringPanel._posX = 661;
 			break;
 		case LANGUAGE.FRM:
-			temp_Sp._posX = 661;
+			_SpringPanel._posX = 661;
 			break;
 		case LANGUAGE.GMH:
-			temp_Sp._posX = 661;
+			_SpringPanel._posX = 661;
 			break;	
 		}
 		gameObject.SetActive (false);
@@ -164,46 +164,46 @@ public class LanguagePopup : MonoBehaviour {
 
 	public void ChangeBtn()
 	{
-		temp_Sp._isForce = true;
+		_SpringPanel._isForce = true;
 		switch (MonoSingleton<UILanguageView>.instance._TempLangauge) {
 		case LANGUAGE.DEFULT:
-			temp_Sp._posX = 0;
+			_SpringPanel._posX = 0;
 			break;
 		case LANGUAGE.KOR:
-			temp_Sp._posX = 1;
+			_SpringPanel._posX = 1;
 			break;
 		case LANGUAGE.ENG:
-			temp_Sp._posX = 15;
+			_SpringPanel._posX = 15;
 			break;
 		case LANGUAGE.CHI:
-			temp_Sp._posX = 15;
+			_SpringPanel._posX = 15;
 			break;
 		case LANGUAGE.ZHO:
-			temp_Sp._posX = 44;
+			_SpringPanel._posX = 44;
 			break;
 		case LANGUAGE.ITA:
-			temp_Sp._posX = 142;
+			_SpringPanel._posX = 142;
 			break;
 		case LANGUAGE.SPA:
-			temp_Sp._posX = 240;
+			_SpringPanel._posX = 240;
 			break;
 		case LANGUAGE.POR:
-			temp_Sp._posX = 338;
+			_SpringPanel._posX = 338;
 			break;
 		case LANGUAGE.RUS:
-			temp_Sp._posX = 436;
+			_SpringPanel._posX = 436;
 			break;
 		case LANGUAGE.IND:
-			temp_Sp._posX = 661;
+			_SpringPanel._posX = 661;
 			break;
 		case LANGUAGE.JPN:
-			temp_Sp._posX = 661;
+			_SpringPanel._posX = 661;
 			break;
 		case LANGUAGE.FRM:
-			temp_Sp._posX = 661;
+			_SpringPanel._posX = 661;
 			break;
 		case LANGUAGE.GMH:
-			temp_Sp._posX = 661;
+			_SpringPanel._posX = 661;
 			break;	
 		}		
 
