@@ -163,14 +163,14 @@ public class PlayTests
         }
     }
 
-    // A part placed on the waiting car (nothing else moves before the start) is picked up at once; the next frame
-    // ends the touch, so the pool may hand the same part out again.
     internal static void NoSpeedBumpOnASide(IEnumerable<CreateObstacleObjData> obstacles)
     {
         Assert.Contains(obstacles, o => o._type == ObstacleType.SPEEDBUMP);
         Assert.DoesNotContain(obstacles, o => o._type == ObstacleType.SPEEDBUMP && o._trans.GetComponent<BlockObject>()._IsSide);
     }
 
+    // A part placed on the waiting car (nothing else moves before the start) is picked up at once; the next frame
+    // ends the touch, so the pool may hand the same part out again.
     static void PickPart()
     {
         Vector3 car = GM._PlayerTrans.position;
